@@ -1,0 +1,29 @@
+using System.Windows;
+using Brimerel.MIP.Platform.Domain;
+using Brimerel.MIP.UI.InstrumentModule.ViewModels;
+
+namespace Brimerel.MIP.UI.InstrumentModule.UserControls
+{
+    /// <summary>
+    /// Interaction logic for FiltersControl.xaml
+    /// </summary>
+    public partial class FiltersControl
+    {
+        public static readonly DependencyProperty FilterContainerIndexProperty = DependencyProperty.Register(
+            "FilterContainerIndex", typeof (int), typeof (FiltersControl), new FrameworkPropertyMetadata(null));
+
+        public FiltersControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Index of the wheel. Needed when more than one filter container is available.
+        /// </summary>
+        public int FilterContainerIndex
+        {
+            get { return (int) GetValue(FilterContainerIndexProperty); }
+            set { SetValue(FilterContainerIndexProperty, value); }
+        }
+    }
+}

@@ -123,6 +123,7 @@ namespace Brimerel.MIP.UI.InstrumentModule
                 if (!_closing)
                 {
                         _closing = true;
+                        _instrumentFacade.InstrumentInfoUpdate += _instrumentFacade_InstrumentInfoUpdate;
                 }
             }
             return base.CanClose();
@@ -158,6 +159,7 @@ namespace Brimerel.MIP.UI.InstrumentModule
 
             if (_instrumentsViewModel != null)
                 _instrumentsViewModel.Dispose();
+            _instrumentsViewModel = null;
 
             foreach (IFacade facade in _facades)
             {

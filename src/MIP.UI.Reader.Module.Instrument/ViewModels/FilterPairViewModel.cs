@@ -11,6 +11,7 @@ using Brimerel.MIP.UI.InstrumentModule.Resources;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     /// <summary>
     /// View model for a filter pair (excitation and emission) of a filter container,
     /// including validation of positions, wavelengths and scaling factors.

@@ -3,6 +3,7 @@ using Brimerel.MIP.UI.InstrumentModule.Resources;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     public class CalibrateInstructionsViewModel : WizardStepViewModelBase<InstrumentSetupViewModel>
     {
 

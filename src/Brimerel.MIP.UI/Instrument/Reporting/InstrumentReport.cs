@@ -20,6 +20,7 @@ using Brimerel.MIP.UI.InstrumentModule.ViewModels;
 
 namespace Brimerel.MIP.UI.InstrumentModule.Reporting
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule;
     public class InstrumentReport : IReport
     {
         private InstrumentSetupViewModel _vm;

@@ -201,7 +201,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
              * 2. remove the filter that matches the position from Filters
              */
             int containerIndex = ((FilterWizardViewModel) sender).ContainerIndex;
-            if (_wizardViewModel.ActionType == EditTypes.ADD)
+            if (_wizardViewModel.ActionType == FilterWizardActionType.Add)
             {
                 OnFilterAdded(containerIndex);
             }

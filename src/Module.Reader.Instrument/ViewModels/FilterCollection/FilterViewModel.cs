@@ -17,6 +17,7 @@ using Brimerel.MIP.UI.InstrumentModule.Resources;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule;
     public class FilterViewModel : ViewModelBase, INotifyDataErrorInfo
     {
         #region Fields
@@ -314,7 +315,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 if (!string.IsNullOrEmpty(Name))
                 {
                     if ((FilterContainer.InstrumentType == InstrumentType.MultiSkanFc && Name.Length > FcFilterNameMaxLength) ||
-                        ((FilterContainer.InstrumentType == InstrumentType.Varioskan || FilterContainer.InstrumentType == InstrumentType.VarioskanLux) && Name.Length > FilterNameMaxLength))
+                        ((FilterContainer.InstrumentType == InstrumentType.VarioskanFlash || FilterContainer.InstrumentType == InstrumentType.VarioskanLux) && Name.Length > FilterNameMaxLength))
                     {
                         errors.Add(InstrumentModule.Resources.InstrumentModule.NameTooLongValidationMessage);
                     }

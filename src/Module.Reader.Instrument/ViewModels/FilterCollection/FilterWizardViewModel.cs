@@ -8,6 +8,7 @@ using Brimerel.MIP.UI.App.WpfUI.Common;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule;
     /// <summary>
     ///     Abstract class responsible of the wizard
     /// </summary>

@@ -46,10 +46,14 @@ namespace Brimerel.MIP.UI.InstrumentModule.UserControls
         public static readonly DependencyProperty FilterContainerIndexProperty = DependencyProperty.Register("FilterContainerIndex", typeof(int),
             typeof(FilterPairsWheelControl), new FrameworkPropertyMetadata(null));
 
+        public static readonly DependencyProperty PairContainerProperty = DependencyProperty.Register("PairContainer", typeof(ViewModels.FilterContainerViewModel),
+            typeof(FilterPairsWheelControl), new FrameworkPropertyMetadata(null));
+
         #endregion
 
         public FilterPairsWheelControl()
         {
+            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = FiltersControl.FilterResourcesUri });
             InitializeComponent();
         }
 
@@ -110,6 +114,15 @@ namespace Brimerel.MIP.UI.InstrumentModule.UserControls
         {
             get { return (int)GetValue(FilterContainerIndexProperty); }
             set { SetValue(FilterContainerIndexProperty, value); }
+        }
+
+        /// <summary>
+        /// The filter container view model whose filter pairs the wheel shows.
+        /// </summary>
+        public ViewModels.FilterContainerViewModel PairContainer
+        {
+            get { return (ViewModels.FilterContainerViewModel)GetValue(PairContainerProperty); }
+            set { SetValue(PairContainerProperty, value); }
         }
 
         #endregion

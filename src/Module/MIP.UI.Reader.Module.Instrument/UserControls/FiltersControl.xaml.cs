@@ -12,8 +12,19 @@ namespace Brimerel.MIP.UI.InstrumentModule.UserControls
         public static readonly DependencyProperty FilterContainerIndexProperty = DependencyProperty.Register(
             "FilterContainerIndex", typeof (int), typeof (FiltersControl), new FrameworkPropertyMetadata(null));
 
+        public static readonly DependencyProperty FilterContainerProperty = DependencyProperty.Register(
+            "FilterContainer", typeof (FilterContainerViewModel), typeof (FiltersControl), new FrameworkPropertyMetadata(null));
+
+        public static readonly DependencyProperty FilterPositionProperty = DependencyProperty.Register(
+            "FilterPosition", typeof (FilterPositionViewModel), typeof (FiltersControl), new FrameworkPropertyMetadata(null));
+
+        /// <summary>The dictionary with the styles, images and converters the XAML names, loaded before it.</summary>
+        internal static readonly System.Uri FilterResourcesUri = new System.Uri(
+            "/MIP.UI.Reader.Module.Instrument;component/Templates/FilterDataTemplates.xaml", System.UriKind.Relative);
+
         public FiltersControl()
         {
+            Resources.MergedDictionaries.Add(new ResourceDictionary { Source = FilterResourcesUri });
             InitializeComponent();
         }
 
@@ -24,6 +35,24 @@ namespace Brimerel.MIP.UI.InstrumentModule.UserControls
         {
             get { return (int) GetValue(FilterContainerIndexProperty); }
             set { SetValue(FilterContainerIndexProperty, value); }
+        }
+
+        /// <summary>
+        /// The filter container view model whose commands the buttons execute.
+        /// </summary>
+        public FilterContainerViewModel FilterContainer
+        {
+            get { return (FilterContainerViewModel) GetValue(FilterContainerProperty); }
+            set { SetValue(FilterContainerProperty, value); }
+        }
+
+        /// <summary>
+        /// The wheel position the add button adds a filter to (its wheel names the header).
+        /// </summary>
+        public FilterPositionViewModel FilterPosition
+        {
+            get { return (FilterPositionViewModel) GetValue(FilterPositionProperty); }
+            set { SetValue(FilterPositionProperty, value); }
         }
     }
 }

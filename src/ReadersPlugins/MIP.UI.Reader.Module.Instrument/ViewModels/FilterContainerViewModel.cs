@@ -22,6 +22,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
     using Brimerel.MIP.UI.App.WpfUI.Common.Events;
     using Brimerel.MIP.UI.App.WpfUI.Common.Validations;
     using Brimerel.MIP.UI.InstrumentModule.Resources;
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
 
     #endregion Using Directives
 
@@ -641,7 +642,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
         public IList<FilterTechnologyTypes> FilterTechnologies => _filterTechnologies;
 
-        public bool BandwidthVisible => InstrumentType == InstrumentType.Alpha || InstrumentType == InstrumentType.VarioskanLux;
+        public bool BandwidthVisible => InstrumentType == InstrumentType.VarioskanLux || InstrumentType == InstrumentType.VarioskanLux;
 
         public bool NameVisible => InstrumentType != InstrumentType.Fluoroskan && InstrumentType != InstrumentType.FluoroskanFL && InstrumentType != InstrumentType.Luminoskan;
 
@@ -794,11 +795,11 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 InstallationDate = DateTime.Now.ToLocalTime()
             };
 
-            _filterContainers[containerIndex].Filters.Add(defaultFilter);
+            FilterContainers[containerIndex].Filters.Add(defaultFilter);
             var filter = new FilterViewModel(defaultFilter, this, ViewId, true);
             Filters.Add(filter, _filterContainers.Count <= 1);
 
-            FilterPositions.Single(p => p.Position == defaultPosition).Filters.Add(filter);
+            FilterPositions.Single(p => p.Position == defaultPosition && p.FilterContainerType == FilterContainers[containerIndex].Type).Filters.Add(filter);
 
             ((RelayCommand)AddCommand).RaiseCanExecuteChanged();
             _addedFilter = filter;
@@ -806,7 +807,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     {
                         Title = InstrumentModule.AddNewFilter,
                         ViewId = ViewId,
-                        ModuleType = typeof(InstrumentModule),
+                        ModuleType = typeof(UI.InstrumentModule.InstrumentModule),
                         DataContextViewModel = filter,
                         CloseHandler = AddClosed,
                         SizeToContent = true
@@ -887,7 +888,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             {
                 Title = InstrumentModule.AddNewFilterPair,
                 ViewId = ViewId,
-                ModuleType = typeof(InstrumentModule),
+                ModuleType = typeof(UI.InstrumentModule.InstrumentModule),
                 DataContextViewModel = filterPair,
                 CloseHandler = AddFilterPairClosed,
                 SizeToContent = true
@@ -998,9 +999,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 }
             }
 
-            _filterContainers[containerIndex].Filters.Remove(filter.Filter);
+            FilterContainers[containerIndex].Filters.Remove(filter.Filter);
             Filters.Remove(filter);
-            FilterPositions.Single(p => p.Position == filter.Position).Filters.Remove(filter);
+            FilterPositions.Single(p => p.Position == filter.Position && p.FilterContainerType == FilterContainers[containerIndex].Type).Filters.Remove(filter);
             ((RelayCommand)AddCommand).RaiseCanExecuteChanged();
         }
 
@@ -1167,12 +1168,12 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
             if (param == null && _filterContainers != null)
             {
-                return Filters.Count < _filterContainers[0].NumSlots;
+                return Filters.Count < FilterContainers[0].NumSlots;
             }
 
             if (param != null && _filterContainers != null && Convert.ToInt32(param) < FilterContainers.Count())
             {
-                var c = _filterContainers[param != null ? Convert.ToInt32(param) : 0];
+                var c = FilterContainers[param != null ? Convert.ToInt32(param) : 0];
                 return Filters.Count(x => x.FilterContainerType == c.Type) < c.NumSlots;
             }
 
@@ -1243,7 +1244,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             {
                 Title = InstrumentModule.EditFilterScalingFactor,
                 ViewId = ViewId,
-                ModuleType = typeof(InstrumentModule),
+                ModuleType = typeof(UI.InstrumentModule.InstrumentModule),
                 DataContextViewModel = _editFilterPairCopy,
                 CloseHandler = EditScalingFactorsClosed,
                 SizeToContent = true
@@ -1271,7 +1272,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             if (!IsFilterPairs)
             {
                 var filter = param as FilterViewModel;
-                var containerIndex = param != null && filter == null ? Convert.ToInt32(param) : FilterContainers.Count > 1 ? Convert.ToInt32(filter.FilterContainerType) : 0;
+                var containerIndex = param != null && filter == null ? Convert.ToInt32(param) : filter != null && FilterContainers.Count > 1 ? FilterContainers.Select(c => c.Type).ToList().IndexOf(filter.FilterContainerType) : 0;
 
                 if (filter == null && FilterContainers.Count == 1)
                 {
@@ -1411,7 +1412,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             {
                 Title = InstrumentModule.EditFilter,
                 ViewId = ViewId,
-                ModuleType = typeof(InstrumentModule),
+                ModuleType = typeof(UI.InstrumentModule.InstrumentModule),
                 DataContextViewModel = _editFilterCopy,
                 CloseHandler = EditClosed,
                 SizeToContent = true,
@@ -1463,7 +1464,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             {
                 var list = FilterPositions.Single(p => p.Filters.Contains(_addedFilter));
                 list.Filters.Remove(_addedFilter);
-                var positionViewModel = FilterPositions.Single(p => p.Position == _addedFilter.Position);
+                var positionViewModel = FilterPositions.Single(p => p.Position == _addedFilter.Position && p.FilterContainerType == list.FilterContainerType);
                 if (positionViewModel.Filters.Any())
                 {
                     Filters.Remove(_addedFilter);
@@ -1525,7 +1526,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
                 if (positionEdit)
                 {
-                    var positionViewModel = FilterPositions.Single(p => p.Position == editedFilter.Position);
+                    var positionViewModel = FilterPositions.Single(p => p.Position == editedFilter.Position && p.FilterContainerType == originalPositionViewModel.FilterContainerType);
                     if (positionViewModel.Filters.Any())
                     {
                         var pos = positionViewModel.Filters.First();

@@ -5,6 +5,7 @@ using Brimerel.MIP.UI.InstrumentModule.Resources;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels.FilterWizard
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     public class AddFilterDefinitionViewModel : WizardStepViewModelBase<FilterContainerWizardViewModel>
     {
         #region Constructors

@@ -3,6 +3,7 @@ using Brimerel.MIP.UI.InstrumentModule.Resources;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels.FilterWizard
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     public class AddFilterFinalViewModel : WizardStepViewModelBase<FilterContainerWizardViewModel>
     {
         #region Constructors

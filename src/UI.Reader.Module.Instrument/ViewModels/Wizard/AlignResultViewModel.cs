@@ -5,6 +5,7 @@ using Brimerel.MIP.UI.InstrumentModule.Models;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels.Wizard
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     public class AlignResultViewModel : WizardStepViewModelBase<InstrumentSetupViewModel>
     {
 

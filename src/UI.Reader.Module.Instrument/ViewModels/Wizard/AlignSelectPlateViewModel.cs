@@ -4,6 +4,7 @@ using Brimerel.MIP.UI.InstrumentModule.Views.Wizard;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels.Wizard
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     public class AlignSelectPlateViewModel : WizardStepViewModelBase<InstrumentSetupViewModel>
     {
         #region Constructors

@@ -4,6 +4,7 @@ using Brimerel.MIP.UI.InstrumentModule.Resources;
 
 namespace Brimerel.MIP.UI.InstrumentModule.ViewModels.Wizard
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     public class StartCalibrationViewModel : WizardStepViewModelBase<InstrumentSetupViewModel>
     {
         #region Private Fields

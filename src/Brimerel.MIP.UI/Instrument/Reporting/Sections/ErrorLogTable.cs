@@ -17,7 +17,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         {
             var sectionHeaderTable = new RenderTable();
             var tableIndex = 0;
-            tableIndex = SetSectionHeader1(innerSection.Header, ref sectionHeaderTable, tableIndex);
+            tableIndex = SetSectionHeader1(innerSection.Header, ref sectionHeaderTable, tableIndex, false);
             RenderObjects.Add(sectionHeaderTable);
             var errorLogTable = new RenderTable();
             errorLogTable.Cells[tableIndex, 0].Text =

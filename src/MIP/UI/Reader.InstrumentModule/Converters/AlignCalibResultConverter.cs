@@ -6,6 +6,7 @@ using Brimerel.MIP.UI.InstrumentModule.Resources;
 
 namespace Brimerel.MIP.UI.InstrumentModule.Converters
 {
+    using InstrumentModule = Brimerel.MIP.UI.InstrumentModule.Resources.InstrumentModule;
     /// <summary>
     /// Converts the AliCaliResult enum to a string to indicate to the
     /// user which result the align calibration had if an align calibration

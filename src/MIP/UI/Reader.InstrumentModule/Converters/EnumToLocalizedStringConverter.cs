@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.Windows.Data;
 
 namespace Brimerel.MIP.UI.InstrumentModule.Converters
 {
@@ -8,15 +7,15 @@ namespace Brimerel.MIP.UI.InstrumentModule.Converters
     /// Converts an enum value to its localized text, read from the module's resources under
     /// "&lt;EnumType&gt;_&lt;Value&gt;" (e.g. InstrumentState_Connected); a value without a text shows its name.
     /// </summary>
-    public class EnumToLocalizedStringConverter : IValueConverter
+    public class EnumToLocalizedStringConverter
     {
         /// <summary>
         /// Converts an enum value to its localized text.
         /// </summary>
-        /// <param name="value">Input <see cref="IValueConverter.Convert"/></param>
-        /// <param name="targetType">targetType <see cref="IValueConverter.Convert"/></param>
-        /// <param name="parameter">parameter <see cref="IValueConverter.Convert"/></param>
-        /// <param name="culture">culture <see cref="IValueConverter.Convert"/></param>
+        /// <param name="value">Input (IValueConverter shape)</param>
+        /// <param name="targetType">targetType (IValueConverter shape)</param>
+        /// <param name="parameter">parameter (IValueConverter shape)</param>
+        /// <param name="culture">culture (IValueConverter shape)</param>
         /// <returns>The localized text, the value's name if there is none, null for null</returns>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -28,19 +27,6 @@ namespace Brimerel.MIP.UI.InstrumentModule.Converters
             string text = Resources.InstrumentModule.ResourceManager.GetString(
                 value.GetType().Name + "_" + value, Resources.InstrumentModule.Culture);
             return text ?? value.ToString();
-        }
-
-        /// <summary>
-        /// Convert back function. Not used.
-        /// </summary>
-        /// <param name="value">Input <see cref="IValueConverter.ConvertBack"/></param>
-        /// <param name="targetType">targetType <see cref="IValueConverter.ConvertBack"/></param>
-        /// <param name="parameter">parameter <see cref="IValueConverter.ConvertBack"/></param>
-        /// <param name="culture">culture <see cref="IValueConverter.ConvertBack"/></param>
-        /// <returns>Does not return</returns>
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            throw new NotSupportedException();
         }
     }
 }

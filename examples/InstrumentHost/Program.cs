@@ -4,7 +4,6 @@
 using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
-using System.Diagnostics;
 using System.Windows;
 using Brimerel.MIP.Platform.Domain;
 using Brimerel.MIP.Platform.Simulation;
@@ -74,21 +73,10 @@ namespace InstrumentHost
         #region Nested Types
 
         /// <summary>
-        /// The host's log: writes to the trace listeners.
+        /// The host's log (the module writes nothing to it).
         /// </summary>
         private class TraceLog : ILog
         {
-            /// <inheritdoc/>
-            public void Info(string message)
-            {
-                Trace.WriteLine(message);
-            }
-
-            /// <inheritdoc/>
-            public void Error(string message, Exception exception = null)
-            {
-                Trace.WriteLine(message + (exception != null ? ": " + exception : string.Empty));
-            }
         }
 
         /// <summary>

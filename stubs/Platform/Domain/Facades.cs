@@ -207,11 +207,6 @@ namespace Brimerel.MIP.Platform.Domain
     /// <summary>The application's log.</summary>
     public interface ILog
     {
-        /// <summary>Logs a message.</summary>
-        void Info(string message);
-
-        /// <summary>Logs an error.</summary>
-        void Error(string message, Exception exception = null);
     }
 
     /// <summary>The rights and edition of the running application.</summary>

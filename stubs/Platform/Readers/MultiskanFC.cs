@@ -14,7 +14,6 @@ namespace Brimerel.MIP.Reader.MultiskanFC.Domain
             WavelengthRange = new Range<int>(340, 850);
             BandwidthRange = new Range<int>(2, 20);
             DefaultWavelength = 405;
-            DefaultBandwidth = 10;
             FilterTechnologies = new[] { FilterTechnologyTypes.Absorbance };
             ReportTypes = new[] { ReportType.Summary, ReportType.Fc, ReportType.Incubation, ReportType.Shaking, ReportType.ErrorLog };
         }

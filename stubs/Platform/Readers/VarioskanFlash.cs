@@ -89,12 +89,12 @@ namespace Brimerel.MIP.Reader.VarioskanFlash.Domain
         public WashProcedure(IList<uint> dispensers, uint washCycles, uint soakTime, InstrumentAsyncProcedures procedure)
             : base(procedure)
         {
-            Dispensers = dispensers;
+            Dispensers = dispensers == null ? null : new List<uint>(dispensers);
             WashCycles = washCycles;
             SoakTime = soakTime;
         }
 
-        /// <summary>Gets the dispensers to wash.</summary>
+        /// <summary>Gets the dispensers to wash (a copy: the sender's list may change after sending).</summary>
         public IList<uint> Dispensers { get; }
 
         /// <summary>Gets the number of wash cycles.</summary>

@@ -77,7 +77,7 @@ namespace Brimerel.MIP.Platform.Simulation
                 CommProtocol = "<protocol type=\"Usb\" />",
                 InstrumentModules =
                 {
-                    Module("Photometric module", InstrumentModuleKind.Photometric, null, Wheel("Filter wheel", FilterContainerType.Excitation, 8, Filter(1, "405", 405, 10), Filter(2, "450", 450, 10), Filter(3, "492", 492, 10), Filter(4, "620", 620, 10))),
+                    Module("Photometric module", InstrumentModuleKind.Photometric, null, Wheel("Filter wheel", FilterContainerType.Excitation, 8, Filter(1, "405", 405, null), Filter(2, "450", 450, null), Filter(3, "492", 492, null), Filter(4, "620", 620, null))),
                     Module("Incubator", InstrumentModuleKind.Incubator, null),
                     Module("Shaker", InstrumentModuleKind.Shaker, null)
                 }

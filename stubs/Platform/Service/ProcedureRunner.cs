@@ -13,7 +13,9 @@ namespace Brimerel.MIP.Platform.Simulation
     using Brimerel.MIP.Reader.VarioskanFlash.Domain;
     using Alpha = Brimerel.MIP.Reader.Alpha.Domain;
 
-    /// <summary>Outcome of a procedure.</summary>
+    /// <summary>
+    /// Outcome of a procedure.
+    /// </summary>
     internal sealed class ProcedureResult
     {
         public bool Success { get; private set; }
@@ -33,11 +35,13 @@ namespace Brimerel.MIP.Platform.Simulation
 
         public static ProcedureResult Fail(DeviceStatus code, string message)
         {
-            return new ProcedureResult { Success = false, Code = code, Message = message };
+            return new ProcedureResult { Code = code, Message = message };
         }
     }
 
-    /// <summary>Applies procedures to simulated instruments. Callers hold the store's lock except around <see cref="RunAsync"/>.</summary>
+    /// <summary>
+    /// Applies procedures to simulated instruments. Callers hold the store's lock except around <see cref="RunAsync"/>.
+    /// </summary>
     internal static class ProcedureRunner
     {
         #region Fields
@@ -57,19 +61,12 @@ namespace Brimerel.MIP.Platform.Simulation
 
         internal static ProcedureResult CheckInstrument(SimulatedInstrument instrument, string serialNumber)
         {
-            if (instrument == null)
+            if (instrument == null || !instrument.IsDetected || !OperableStates.Contains(instrument.State))
             {
-                return ProcedureResult.Fail(DeviceStatus.not_connected, "Instrument " + serialNumber + " is not known.");
+                return ProcedureResult.Fail(DeviceStatus.not_connected, "Instrument " + serialNumber + " is not connected.");
             }
 
-            if (!instrument.IsDetected || !OperableStates.Contains(instrument.State))
-            {
-                return ProcedureResult.Fail(DeviceStatus.not_connected, "Instrument " + serialNumber + " is not connected (" + instrument.State + ").");
-            }
-
-            return instrument.IsRunningProcedure
-                ? ProcedureResult.Fail(DeviceStatus.instrument_busy, "Instrument " + serialNumber + " is running another procedure.")
-                : null;
+            return instrument.IsRunningProcedure ? ProcedureResult.Fail(DeviceStatus.instrument_busy, "Instrument " + serialNumber + " is busy.") : null;
         }
 
         internal static ProcedureResult Apply(SimulatedInstrument simulated, IInstrumentProcedure procedure)
@@ -86,59 +83,60 @@ namespace Brimerel.MIP.Platform.Simulation
                 case ExtraDataUpdateProcedure extra:
                     return ApplyExtraData(instrument, extra);
                 case PositionStepperProcedure stepper:
-                    return MoveStepper(simulated, stepper);
+                    if (!simulated.StepperPositions.ContainsKey(stepper.StepperNumber) || stepper.Position < 0 || stepper.Position >= StepsPerTurn)
+                    {
+                        return Wrong("Stepper " + stepper.StepperNumber + " cannot move to " + stepper.Position + ".");
+                    }
+
+                    simulated.StepperPositions[stepper.StepperNumber] = stepper.Position;
+                    return ProcedureResult.Ok("Stepper moved.", false);
                 case LuminoModuleCalibrationProcedure calibration:
                     return Calibrate(instrument, calibration.LumiSerial, null, null);
                 case Alpha.LATModuleCalibrationProcedure calibration:
                     return Calibrate(instrument, calibration.LumiSerial, calibration.LatTrfSerial, calibration.LatAlphaSerial);
                 case LuminoModuleAlignProcedure align:
-                    return Align(simulated, align);
+                    if (LuminoModule(instrument)?.SerialNumber != align.LumiSerial || align.PlateType?.WellCount != 384 || simulated.IsTrayOut)
+                    {
+                        return Wrong("Alignment needs module " + align.LumiSerial + ", a 384-well plate and the tray closed.");
+                    }
+
+                    instrument.ExtraSettings.LuminoAlignmentDate = DateTime.Now;
+                    return ProcedureResult.Ok("Module aligned on " + align.PlateType.Name + ".");
                 case LuminoModuleScalingFactor factor:
-                    return SaveScalingFactor(instrument, factor);
+                    if (LuminoModule(instrument)?.SerialNumber != factor.LumiSerial || !(factor.ScalingFactor > 0))
+                    {
+                        return Wrong("Module " + factor.LumiSerial + " cannot take the scaling factor " + factor.ScalingFactor + ".");
+                    }
+
+                    instrument.ExtraSettings.LuminoScalingFactory = factor.ScalingFactor;
+                    return ProcedureResult.Ok("Scaling factor stored.");
             }
 
             switch (procedure.Procedure)
             {
                 case InstrumentAsyncProcedures.AlignOpenTray:
-                    simulated.IsTrayOut = true;
-                    return ProcedureResult.Ok("Tray opened.", false);
                 case InstrumentAsyncProcedures.AlignCloseTray:
-                    simulated.IsTrayOut = false;
-                    return ProcedureResult.Ok("Tray closed.", false);
+                    simulated.IsTrayOut = procedure.Procedure == InstrumentAsyncProcedures.AlignOpenTray;
+                    return ProcedureResult.Ok(simulated.IsTrayOut ? "Tray opened." : "Tray closed.", false);
                 default:
-                    return ProcedureResult.Fail(DeviceStatus.not_supported, "The instrument does not support the procedure " + procedure.Procedure + ".");
+                    return ProcedureResult.Fail(DeviceStatus.not_supported, "Procedure " + procedure.Procedure + " is not supported.");
             }
         }
 
         internal static ProcedureResult Validate(SimulatedInstrument simulated, IInstrumentProcedure procedure)
         {
             var wash = procedure as WashProcedure;
-            if (wash != null)
-            {
-                if (wash.Dispensers == null || wash.Dispensers.Count == 0 || wash.WashCycles == 0)
-                {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "A wash needs at least one dispenser and one cycle.");
-                }
-
-                var missing = wash.Dispensers.Where(d => Dispenser(simulated.Instrument, d) == null).ToList();
-                return missing.Any()
-                    ? ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Dispenser " + string.Join(", ", missing) + " is not installed.")
-                    : ProcedureResult.Ok("Wash started.", false);
-            }
-
             var empty = procedure as EmptyProcedure;
-            if (empty != null)
+            if (wash != null || empty != null)
             {
-                foreach (var syringe in empty.SyringeSizes)
+                var dispensers = wash != null ? wash.Dispensers.Distinct().ToDictionary(d => d, d => Dispenser(simulated.Instrument, d)?.SyringeSize ?? 0) : empty.SyringeSizes;
+                var wrong = dispensers.Where(d => Dispenser(simulated.Instrument, d.Key)?.SyringeSize != d.Value).Select(d => d.Key).ToList();
+                if (wrong.Any() || !dispensers.Any() || wash?.WashCycles == 0)
                 {
-                    var dispenser = Dispenser(simulated.Instrument, syringe.Key);
-                    if (dispenser == null || dispenser.SyringeSize != syringe.Value)
-                    {
-                        return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Dispenser " + syringe.Key + " with a " + syringe.Value + " µl syringe is not installed.");
-                    }
+                    return Wrong("Dispenser " + string.Join(", ", wrong) + " is not installed as given.");
                 }
 
-                return ProcedureResult.Ok("Emptying started.", false);
+                return ProcedureResult.Ok("Started.", false);
             }
 
             var reports = ((GetReportsProcedure)procedure).ReportTypes ?? new List<ReportType>();
@@ -147,60 +145,39 @@ namespace Brimerel.MIP.Platform.Simulation
 
         internal static async Task<ProcedureResult> RunAsync(SimulatedInstrument simulated, IInstrumentProcedure procedure, IList<ReportData> reports, SimulatedInstrumentStore store, CancellationToken abort)
         {
-            var aborted = ProcedureResult.Fail(DeviceStatus.procedure_aborted, "The procedure was aborted.");
             var wash = procedure as WashProcedure;
-            if (wash != null)
+            var empty = procedure as EmptyProcedure;
+            var steps = wash != null ? wash.WashCycles * (wash.SoakTime > 0 ? 2 : 1) : empty != null ? empty.SyringeSizes.Count : 1;
+            for (var step = 0; step < steps; step++)
             {
-                for (var cycle = 0; cycle < wash.WashCycles; cycle++)
+                await Task.Delay(store.StepDelay);
+                if (abort.IsCancellationRequested)
                 {
-                    await Task.Delay(store.StepDelay);
-                    if (wash.SoakTime > 0)
-                    {
-                        await Task.Delay(store.StepDelay);
-                    }
-
-                    if (abort.IsCancellationRequested)
-                    {
-                        return aborted;
-                    }
+                    return ProcedureResult.Fail(DeviceStatus.procedure_aborted, "The procedure was aborted.");
                 }
+            }
 
-                lock (store.SyncRoot)
+            lock (store.SyncRoot)
+            {
+                if (wash != null)
                 {
                     simulated.FilledDispensers.UnionWith(wash.Dispensers);
+                    return ProcedureResult.Ok("Dispenser " + string.Join(", ", wash.Dispensers) + " washed in " + wash.WashCycles + " cycles.", false);
                 }
 
-                return ProcedureResult.Ok("Dispenser " + string.Join(", ", wash.Dispensers) + " washed in " + wash.WashCycles + " cycles.", false);
-            }
-
-            var empty = procedure as EmptyProcedure;
-            if (empty != null)
-            {
-                foreach (var dispenser in empty.SyringeSizes.Keys)
+                if (empty != null)
                 {
-                    await Task.Delay(store.StepDelay);
-                    if (abort.IsCancellationRequested)
-                    {
-                        return aborted;
-                    }
-
-                    lock (store.SyncRoot)
-                    {
-                        simulated.FilledDispensers.Remove(dispenser);
-                    }
+                    simulated.FilledDispensers.ExceptWith(empty.SyringeSizes.Keys);
+                    return ProcedureResult.Ok("Dispenser " + string.Join(", ", empty.SyringeSizes.Keys) + " emptied.", false);
                 }
-
-                return ProcedureResult.Ok("Dispenser " + string.Join(", ", empty.SyringeSizes.Keys) + " emptied.", false);
             }
 
-            await Task.Delay(store.StepDelay);
-            return abort.IsCancellationRequested ? aborted : ProcedureResult.Ok("Report data collected.", false, reports);
+            return ProcedureResult.Ok("Report data collected.", false, reports);
         }
 
         internal static IInsturmentCapability CapabilityOf(Instrument instrument)
         {
-            var productId = instrument.InstrumentType == null ? 0 : instrument.InstrumentType.ProductId;
-            switch (productId)
+            switch (instrument.InstrumentType == null ? 0 : instrument.InstrumentType.ProductId)
             {
                 case 3001:
                     return new InstrumentCapability(instrument);
@@ -229,9 +206,19 @@ namespace Brimerel.MIP.Platform.Simulation
             }
         }
 
+        private static ProcedureResult Wrong(string message)
+        {
+            return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, message);
+        }
+
         private static DispenserParameters Dispenser(Instrument instrument, uint dispenser)
         {
             return instrument.Dispensers.FirstOrDefault(d => d.Dispenser == dispenser);
+        }
+
+        private static InstrumentModule LuminoModule(Instrument instrument)
+        {
+            return instrument.GetInstrumentModules(true, false).FirstOrDefault(m => m.IsLuminoModule());
         }
 
         private static string WheelName(FilterContainerType type)
@@ -249,37 +236,33 @@ namespace Brimerel.MIP.Platform.Simulation
                 var container = containers.FirstOrDefault(c => c.Type == change.Type);
                 if (container == null)
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The instrument has no " + WheelName(change.Type) + ".");
+                    return Wrong("The instrument has no " + WheelName(change.Type) + ".");
                 }
 
                 var filters = work[container];
                 var position = (int)change.Position;
                 var existing = filters.FirstOrDefault(f => f.Position == position);
+                var at = " at position " + position + " of the " + WheelName(container.Type);
                 if (change.IsDelete)
                 {
-                    if (existing == null || existing.Name != change.Name)
+                    // The module sends the whole definition again on every apply: a filter already gone stays gone.
+                    if (existing != null && existing.Name == change.Name)
                     {
-                        return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "There is no filter \"" + change.Name + "\" at position " + position + " of the " + WheelName(container.Type) + ".");
+                        filters.Remove(existing);
                     }
 
-                    filters.Remove(existing);
                     continue;
                 }
 
-                if (position < 1 || position > container.NumSlots)
-                {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The " + WheelName(container.Type) + " has no position " + position + " (1 to " + container.NumSlots + ").");
-                }
-
                 var range = capability?.GetFilterWavelengthRange(container.Type);
-                if (range != null && !range.Contains((int)change.Wavelength))
+                if (position < 1 || position > container.NumSlots || (range != null && !range.Contains((int)change.Wavelength)))
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, change.Wavelength + " nm is outside the " + range.Min + " to " + range.Max + " nm of the " + WheelName(container.Type) + ".");
+                    return Wrong("A " + change.Wavelength + " nm filter cannot be placed" + at + ".");
                 }
 
                 if (existing != null && existing.Name != change.Name)
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Position " + position + " of the " + WheelName(container.Type) + " holds the filter \"" + existing.Name + "\".");
+                    return Wrong("The filter \"" + existing.Name + "\" is" + at + ".");
                 }
 
                 if (existing == null)
@@ -309,9 +292,8 @@ namespace Brimerel.MIP.Platform.Simulation
             }
 
             var pairContainer = instrument.GetFilterPairContainers().FirstOrDefault();
-            var containers = instrument.GetFilterContainers();
-            var ex = containers.FirstOrDefault(c => c.Type == FilterContainerType.Excitation);
-            var em = containers.FirstOrDefault(c => c.Type == FilterContainerType.Emission);
+            var ex = instrument.GetFilterContainers().FirstOrDefault(c => c.Type == FilterContainerType.Excitation);
+            var em = instrument.GetFilterContainers().FirstOrDefault(c => c.Type == FilterContainerType.Emission);
             if (pairContainer == null || ex == null || em == null)
             {
                 return ProcedureResult.Fail(DeviceStatus.not_supported, "The instrument has no filter pairs.");
@@ -326,48 +308,47 @@ namespace Brimerel.MIP.Platform.Simulation
                 int exPosition = (int)change.ExPosition, emPosition = (int)change.EmPosition;
                 int exWavelength = (int)change.ExWavelength, emWavelength = (int)change.EmWavelength;
                 var lumino = exPosition == 0;
+                var open = lumino && emPosition == em.NumSlots + 1 && emWavelength == 0;
                 var place = "excitation position " + exPosition + ", emission position " + emPosition;
                 var pair = pairs.FirstOrDefault(p => p.ExcitationPosition == exPosition && p.EmissionPosition == emPosition);
                 if (change.Kind != FilterPairChangeKind.Add && pair == null)
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "No filter pair is defined at " + place + ".");
+                    return Wrong("No filter pair is defined at " + place + ".");
                 }
 
+                pairs.Remove(pair);
                 if (change.Kind == FilterPairChangeKind.Delete)
                 {
-                    pairs.Remove(pair);
                     continue;
                 }
 
                 if (range != null && (!range.Contains(change.ScalingFactorNormal) || (!lumino && !range.Contains(change.ScalingFactorSmall))))
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Scaling factors must lie between " + range.Min + " and " + range.Max + ".");
+                    return Wrong("Scaling factors must lie between " + range.Min + " and " + range.Max + ".");
                 }
 
                 if (change.Kind == FilterPairChangeKind.ScalingFactors)
                 {
                     pair.ScalingFactorNormal = change.ScalingFactorNormal;
                     pair.ScalingFactorSmall = change.ScalingFactorSmall;
+                    pairs.Add(pair);
                     continue;
                 }
 
-                pairs.Remove(pair);
-                var openPosition = lumino && emPosition == em.NumSlots + 1 && emWavelength == 0;
-                if ((!lumino && (exPosition < 1 || exPosition > ex.NumSlots)) || (!openPosition && (emPosition < 1 || emPosition > em.NumSlots)))
+                if ((!lumino && (exPosition < 1 || exPosition > ex.NumSlots)) || (!open && (emPosition < 1 || emPosition > em.NumSlots)))
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The wheels have no " + place + ".");
+                    return Wrong("The wheels have no " + place + ".");
                 }
 
                 if (!lumino && exWavelength >= emWavelength)
                 {
-                    return ProcedureResult.Fail(DeviceStatus.invalid_side_wavelengts_delivered, "The excitation wavelength (" + exWavelength + " nm) must be below the emission wavelength (" + emWavelength + " nm).");
+                    return ProcedureResult.Fail(DeviceStatus.invalid_side_wavelengts_delivered, "The excitation wavelength must be below the emission wavelength.");
                 }
 
-                var wrongFilter = (lumino ? null : Install(ex, exFilters, exPosition, exWavelength, change.Date))
-                    ?? (openPosition ? null : Install(em, emFilters, emPosition, emWavelength, change.Date));
-                if (wrongFilter != null)
+                var misfit = (lumino ? null : Install(ex, exFilters, exPosition, exWavelength, change.Date)) ?? (open ? null : Install(em, emFilters, emPosition, emWavelength, change.Date));
+                if (misfit != null)
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, wrongFilter);
+                    return Wrong(misfit);
                 }
 
                 if (!lumino && !procedure.SkipFilterValidation && emWavelength - exWavelength < MinimumStokesShift)
@@ -378,7 +359,7 @@ namespace Brimerel.MIP.Platform.Simulation
                 pairs.Add(new FilterPair
                 {
                     Id = Guid.NewGuid(),
-                    Name = lumino ? (openPosition ? "Open" : "Lum " + emWavelength) : exWavelength + "/" + emWavelength,
+                    Name = lumino ? (open ? "Open" : "Lum " + emWavelength) : exWavelength + "/" + emWavelength,
                     InstallationDate = change.Date,
                     ExcitationPosition = exPosition,
                     ExcitationWavelength = exWavelength,
@@ -402,12 +383,9 @@ namespace Brimerel.MIP.Platform.Simulation
             {
                 var prefix = container.Type == FilterContainerType.Excitation ? "Ex " : "Em ";
                 filters.Add(new Filter { Id = Guid.NewGuid(), Name = prefix + wavelength, Position = position, Wavelength = wavelength, InstallationDate = date });
-                return null;
             }
 
-            return filter.Wavelength == wavelength
-                ? null
-                : "Position " + position + " of the " + WheelName(container.Type) + " holds a " + filter.Wavelength + " nm filter, not " + wavelength + " nm.";
+            return filter == null || filter.Wavelength == wavelength ? null : "Position " + position + " of the " + WheelName(container.Type) + " holds a " + filter.Wavelength + " nm filter.";
         }
 
         private static ProcedureResult ApplyDispensers(Instrument instrument, UpdateDispenserConfigurationProcedure procedure)
@@ -416,21 +394,11 @@ namespace Brimerel.MIP.Platform.Simulation
             foreach (var configuration in procedure.Configurations)
             {
                 var dispenser = Dispenser(instrument, configuration.Dispenser);
-                if (dispenser == null)
+                var syringe = configuration.UpdateSyringeSize ? configuration.SyringeSize : dispenser?.SyringeSize ?? 0;
+                var pullBack = configuration.UpdatePullBackVolume ? configuration.PullBackVolume : dispenser?.PullBackVolume ?? 0;
+                if (dispenser == null || (capability != null && !capability.GetDispencerPullbackVolumes(syringe).Contains(pullBack)))
                 {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Dispenser " + configuration.Dispenser + " is not installed.");
-                }
-
-                var syringe = configuration.UpdateSyringeSize ? configuration.SyringeSize : dispenser.SyringeSize;
-                var pullBack = configuration.UpdatePullBackVolume ? configuration.PullBackVolume : dispenser.PullBackVolume;
-                if (capability != null && !capability.GetDispencerSyringeSizes().Contains(syringe))
-                {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Dispenser " + configuration.Dispenser + " takes no " + syringe + " µl syringe.");
-                }
-
-                if (capability != null && !capability.GetDispencerPullbackVolumes(syringe).Contains(pullBack))
-                {
-                    return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "A pull-back volume of " + pullBack + " µl is not allowed with a " + syringe + " µl syringe.");
+                    return Wrong("Dispenser " + configuration.Dispenser + " cannot take a " + syringe + " µl syringe with " + pullBack + " µl pull-back.");
                 }
             }
 
@@ -467,11 +435,6 @@ namespace Brimerel.MIP.Platform.Simulation
                         return ProcedureResult.Fail(DeviceStatus.not_supported, "The instrument has no incubator.");
                     }
 
-                    if (procedure.Temperature < 0 || procedure.Temperature > 650)
-                    {
-                        return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The incubator cannot reach " + (procedure.Temperature / 10.0) + " °C.");
-                    }
-
                     instrument.IncubatorSetTemperature = procedure.Temperature;
                     return ProcedureResult.Ok("Incubator temperature set.");
                 default:
@@ -480,51 +443,20 @@ namespace Brimerel.MIP.Platform.Simulation
                         return ProcedureResult.Fail(DeviceStatus.not_supported, "The instrument has no gas control.");
                     }
 
-                    if (procedure.OxygenLevel < 0 || procedure.OxygenLevel > 210 || procedure.CarbonDioxideLevel < 0 || procedure.CarbonDioxideLevel > 200)
-                    {
-                        return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Gas levels must lie between 0 and 21 % (oxygen) and 0 and 20 % (carbon dioxide).");
-                    }
-
                     instrument.ExtraSettings.GasControlOxygenLevel = procedure.OxygenLevel ?? 0;
                     instrument.ExtraSettings.GasControlCarbonDioxideLevel = procedure.CarbonDioxideLevel ?? 0;
                     return ProcedureResult.Ok("Gas levels set.");
             }
         }
 
-        private static ProcedureResult MoveStepper(SimulatedInstrument simulated, PositionStepperProcedure procedure)
-        {
-            if (!simulated.StepperPositions.ContainsKey(procedure.StepperNumber))
-            {
-                return ProcedureResult.Fail(DeviceStatus.not_supported, "The instrument has no stepper " + procedure.StepperNumber + ".");
-            }
-
-            if (procedure.Position < 0 || procedure.Position >= StepsPerTurn)
-            {
-                return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "Stepper position " + procedure.Position + " is outside 0 to " + (StepsPerTurn - 1) + ".");
-            }
-
-            simulated.StepperPositions[procedure.StepperNumber] = procedure.Position;
-            return ProcedureResult.Ok("Stepper " + procedure.StepperNumber + " at position " + procedure.Position + ".", false);
-        }
-
-        private static InstrumentModule LuminoModule(Instrument instrument)
-        {
-            return instrument.GetInstrumentModules(true, false).FirstOrDefault(m => m.IsLuminoModule());
-        }
-
         private static ProcedureResult Calibrate(Instrument instrument, string serial, string trfSerial, string alphaSerial)
         {
             var module = LuminoModule(instrument);
-            if (module == null)
+            var trf = module?.InstrumentModules.FirstOrDefault(m => m.IsLATTRFModule());
+            var alpha = module?.InstrumentModules.FirstOrDefault(m => m.IsLATAlphaModule());
+            if (module == null || string.IsNullOrWhiteSpace(serial) || (!string.IsNullOrWhiteSpace(trfSerial) && trf == null) || (!string.IsNullOrWhiteSpace(alphaSerial) && alpha == null))
             {
-                return ProcedureResult.Fail(DeviceStatus.not_supported, "The instrument has no luminometric module.");
-            }
-
-            var trf = module.InstrumentModules.FirstOrDefault(m => m.IsLATTRFModule());
-            var alpha = module.InstrumentModules.FirstOrDefault(m => m.IsLATAlphaModule());
-            if (string.IsNullOrWhiteSpace(serial) || (!string.IsNullOrWhiteSpace(trfSerial) && trf == null) || (!string.IsNullOrWhiteSpace(alphaSerial) && alpha == null))
-            {
-                return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The serial numbers do not fit the installed modules.");
+                return Wrong("The serial numbers do not fit the installed luminometric modules.");
             }
 
             foreach (var entry in new[] { Tuple.Create(module, serial), Tuple.Create(trf, trfSerial), Tuple.Create(alpha, alphaSerial) })
@@ -538,45 +470,6 @@ namespace Brimerel.MIP.Platform.Simulation
             }
 
             return ProcedureResult.Ok("Module " + serial + " calibrated.");
-        }
-
-        private static ProcedureResult Align(SimulatedInstrument simulated, LuminoModuleAlignProcedure procedure)
-        {
-            var module = LuminoModule(simulated.Instrument);
-            if (module == null || module.SerialNumber != procedure.LumiSerial)
-            {
-                return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "No luminometric module " + procedure.LumiSerial + " is installed.");
-            }
-
-            if (procedure.PlateType == null || procedure.PlateType.WellCount != 384)
-            {
-                return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The alignment needs a 384-well plate.");
-            }
-
-            if (simulated.IsTrayOut)
-            {
-                return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The tray is open.");
-            }
-
-            simulated.Instrument.ExtraSettings.LuminoAlignmentDate = DateTime.Now;
-            return ProcedureResult.Ok("Module " + procedure.LumiSerial + " aligned on " + procedure.PlateType.Name + ".");
-        }
-
-        private static ProcedureResult SaveScalingFactor(Instrument instrument, LuminoModuleScalingFactor procedure)
-        {
-            var module = LuminoModule(instrument);
-            if (module == null || module.SerialNumber != procedure.LumiSerial)
-            {
-                return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "No luminometric module " + procedure.LumiSerial + " is installed.");
-            }
-
-            if (!(procedure.ScalingFactor > 0) || float.IsInfinity(procedure.ScalingFactor))
-            {
-                return ProcedureResult.Fail(DeviceStatus.settings_wrong_setting, "The scaling factor must be positive.");
-            }
-
-            instrument.ExtraSettings.LuminoScalingFactory = procedure.ScalingFactor;
-            return ProcedureResult.Ok("Scaling factor " + procedure.ScalingFactor + " stored.");
         }
 
         #endregion

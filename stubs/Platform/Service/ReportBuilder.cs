@@ -50,17 +50,6 @@ namespace Brimerel.MIP.Platform.Simulation
                     sections.AddRange(containers.Where(c => type == ReportType.Fc || c.Type == wanted).Select(FilterTable));
                     sections.AddRange(instrument.GetFilterPairContainers().Where(c => type == ReportType.Emission && c.FilterPairs.Any()).Select(PairTable));
                     break;
-                case ReportType.Luminoskan:
-                case ReportType.AbsoluteLuminescence:
-                case ReportType.SensitivityCalibration:
-                    sections.AddRange(modules.Where(m => m.IsLuminoModule() || m.IsLATTRFModule() || m.IsLATAlphaModule()).Select(m => Lines(m.Name, new[]
-                    {
-                        Line("Serial number", m.SerialNumber ?? string.Empty),
-                        Line("Calibrated", Date(m.CalibrationDate)),
-                        Line("Aligned", Date(instrument.ExtraSettings.LuminoAlignmentDate)),
-                        Line("Scaling factor", instrument.ExtraSettings.LuminoScalingFactory.ToString(CultureInfo.InvariantCulture))
-                    })));
-                    break;
                 case ReportType.Dispenser:
                     var dispensers = Table("Dispensers", new[] { "Dispenser", "Syringe (µl)", "Tip", "Pull-back (µl)", "Set" }, instrument.Dispensers.Select(d => new[]
                     {
@@ -69,14 +58,6 @@ namespace Brimerel.MIP.Platform.Simulation
                     }));
                     dispensers.Data.Add(Line("Auto-prime volume", instrument.AutoPrimeSetting.ToString()));
                     sections.Add(dispensers);
-                    break;
-                case ReportType.Incubation:
-                    sections.Add(Lines("Incubation", new[]
-                    {
-                        Line("Incubator", Temperature(instrument)),
-                        Line("Oxygen", Percent(instrument.ExtraSettings.GasControlOxygenLevel, instrument.IsGasControlInstalled())),
-                        Line("Carbon dioxide", Percent(instrument.ExtraSettings.GasControlCarbonDioxideLevel, instrument.IsGasControlInstalled()))
-                    }));
                     break;
                 case ReportType.ErrorLog:
                     var errors = new ReportSection { Header = "Error log" };
@@ -175,11 +156,6 @@ namespace Brimerel.MIP.Platform.Simulation
             }
 
             return instrument.IncubatorSetTemperature == 0 ? "off" : (instrument.IncubatorSetTemperature / 10.0).ToString("0.0", CultureInfo.InvariantCulture) + " °C";
-        }
-
-        private static string Percent(int tenths, bool installed)
-        {
-            return !installed ? "not installed" : tenths == 0 ? "off" : (tenths / 10.0).ToString("0.0", CultureInfo.InvariantCulture) + " %";
         }
 
         private static string Date(DateTime? date)

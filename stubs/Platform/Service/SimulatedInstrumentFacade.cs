@@ -164,6 +164,10 @@ namespace Brimerel.MIP.Platform.Simulation
                 instrument?.ReceivedProcedures.Add(procedure);
                 result = ProcedureRunner.CheckInstrument(instrument, serialNumber)
                     ?? (background ? ProcedureRunner.Validate(instrument, procedure) : ProcedureRunner.Apply(instrument, procedure));
+                if (background && result.Success)
+                {
+                    instrument.Running = new CancellationTokenSource();
+                }
             }
 
             if (background && result.Success)
@@ -346,12 +350,7 @@ namespace Brimerel.MIP.Platform.Simulation
 
         private void RunInBackground(SimulatedInstrument instrument, IInstrumentProcedure procedure, IList<ReportData> reports)
         {
-            var abort = new CancellationTokenSource();
-            lock (_store.SyncRoot)
-            {
-                instrument.Running = abort;
-            }
-
+            var abort = instrument.Running.Token;
             Interlocked.Increment(ref _working);
             _store.BeginOperation();
             Task.Run(async () =>
@@ -359,7 +358,7 @@ namespace Brimerel.MIP.Platform.Simulation
                 ProcedureResult result;
                 try
                 {
-                    result = await ProcedureRunner.RunAsync(instrument, procedure, reports, _store, abort.Token);
+                    result = await ProcedureRunner.RunAsync(instrument, procedure, reports, _store, abort);
                 }
                 catch (Exception ex)
                 {

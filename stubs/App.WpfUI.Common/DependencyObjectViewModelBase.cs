@@ -17,17 +17,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         /// </summary>
         public DependencyObjectViewModelBase(Guid viewId)
         {
-            ViewId = viewId;
         }
-
-        #endregion
-
-        #region Properties
-
-        /// <summary>
-        /// Gets the id of the view this view model belongs to.
-        /// </summary>
-        public Guid ViewId { get; private set; }
 
         #endregion
 

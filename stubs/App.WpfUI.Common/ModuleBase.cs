@@ -21,21 +21,15 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         public ModuleBase(string name, string moduleId, IEventAggregator eventAggregator, ILog log,
                           ApplicationVersion applicationVersion, IAuthorization authorization)
         {
-            Name = name;
             ModuleId = moduleId;
             EventAggregator = eventAggregator;
-            Log = log;
-            ApplicationVersion = applicationVersion;
             Authorization = authorization;
-            ModuleInfo = new ModuleInfo(name, moduleId);
+            ModuleInfo = new ModuleInfo();
         }
 
         #endregion
 
         #region Properties
-
-        /// <summary>Gets the module's name.</summary>
-        public string Name { get; private set; }
 
         /// <summary>Gets the module's id.</summary>
         public string ModuleId { get; private set; }
@@ -43,20 +37,11 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         /// <summary>Gets the shell's event aggregator.</summary>
         public IEventAggregator EventAggregator { get; private set; }
 
-        /// <summary>Gets the shell's log.</summary>
-        public ILog Log { get; private set; }
-
-        /// <summary>Gets the application version the shell runs as.</summary>
-        public ApplicationVersion ApplicationVersion { get; private set; }
-
         /// <summary>Gets the shell's authorization.</summary>
         public IAuthorization Authorization { get; private set; }
 
         /// <summary>Gets the actions the module registers for the shell (view, preload, close).</summary>
         public ModuleInfo ModuleInfo { get; private set; }
-
-        /// <summary>Gets whether <see cref="Initialize"/> has run.</summary>
-        public bool IsInitialized { get; private set; }
 
         #endregion
 
@@ -67,7 +52,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         /// </summary>
         public virtual void Initialize()
         {
-            IsInitialized = true;
         }
 
         /// <summary>
@@ -93,35 +77,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         private Delegate _action;
         private Delegate _preLoadAction;
         private Func<Guid, bool> _closeAction;
-
-        #endregion
-
-        #region Constructors
-
-        /// <summary>
-        /// Initializes the info of the named module.
-        /// </summary>
-        public ModuleInfo(string name, string moduleId)
-        {
-            Name = name;
-            ModuleId = moduleId;
-        }
-
-        #endregion
-
-        #region Properties
-
-        /// <summary>Gets the module's name.</summary>
-        public string Name { get; private set; }
-
-        /// <summary>Gets the module's id.</summary>
-        public string ModuleId { get; private set; }
-
-        /// <summary>Gets whether a view action is registered.</summary>
-        public bool HasAction
-        {
-            get { return _action != null; }
-        }
 
         #endregion
 

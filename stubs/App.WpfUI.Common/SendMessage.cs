@@ -23,12 +23,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         /// </summary>
         public enum MessageType
         {
-            /// <summary>Information.</summary>
-            Info,
-
-            /// <summary>Warning.</summary>
-            Warning,
-
             /// <summary>Error.</summary>
             Error
         }

@@ -10,9 +10,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
     /// </summary>
     public interface IWizardBusinessObject
     {
-        /// <summary>Gets whether the business object is busy (e.g. waiting for the instrument).</summary>
-        bool IsBusy { get; }
-
         /// <summary>Cancels the wizard.</summary>
         void Cancel();
     }

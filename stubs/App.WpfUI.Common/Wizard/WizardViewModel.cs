@@ -20,21 +20,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
 
         /// <summary>Gets the type of the current step's view.</summary>
         Type CurrentStepViewType { get; }
-
-        /// <summary>Gets the current step's display name.</summary>
-        string CurrentStepName { get; }
-
-        /// <summary>Gets the command moving to the previous step.</summary>
-        ICommand BackCommand { get; }
-
-        /// <summary>Gets the command moving to the next step.</summary>
-        ICommand NextCommand { get; }
-
-        /// <summary>Gets the command finishing the wizard.</summary>
-        ICommand FinishCommand { get; }
-
-        /// <summary>Gets the command cancelling the wizard.</summary>
-        ICommand CancelCommand { get; }
     }
 
     /// <summary>
@@ -94,12 +79,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
 
         /// <summary>Gets or sets whether Back is allowed on the last step (default true).</summary>
         public bool CanMoveBackFromLastStep { get; set; }
-
-        /// <summary>Gets the steps as provided.</summary>
-        public IList<CompleteStep<T>> Steps
-        {
-            get { return _steps; }
-        }
 
         /// <summary>Gets the current step (null before steps are provided).</summary>
         public CompleteStep<T> CurrentStep

@@ -60,7 +60,6 @@ namespace Brimerel.MIP.Platform.Domain
         /// <summary>Initializes a new instance of the <see cref="InstrumentCapabilityBase"/> class.</summary>
         protected InstrumentCapabilityBase(Instrument instrument)
         {
-            Instrument = instrument;
             BandwidthRange = new Range<int>(2, 50);
             ScalingFactorRange = new Range<decimal>(0.01m, 100m);
             NameMaximumLength = 20;
@@ -74,9 +73,6 @@ namespace Brimerel.MIP.Platform.Domain
         #endregion
 
         #region Properties
-
-        /// <summary>Gets the instrument.</summary>
-        public Instrument Instrument { get; }
 
         /// <summary>Gets or sets the wavelength range of all wheels.</summary>
         protected Range<int> WavelengthRange { get; set; }

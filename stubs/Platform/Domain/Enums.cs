@@ -294,13 +294,7 @@ namespace Brimerel.MIP.Platform.Domain
     public enum InstrumentTipPosition
     {
         /// <summary>Standard position.</summary>
-        Standard,
-
-        /// <summary>Low position.</summary>
-        Low,
-
-        /// <summary>High position.</summary>
-        High
+        Standard
     }
 
     /// <summary>Edition of the application.</summary>

@@ -148,14 +148,8 @@ namespace Brimerel.MIP.Platform.Domain
     /// <summary>Event data of an instrument error.</summary>
     public class InstrumentErrorEventArgs : EventArgs
     {
-        /// <summary>Gets or sets the serial number.</summary>
-        public string SerialNumber { get; set; }
-
         /// <summary>Gets or sets the error code.</summary>
         public int Code { get; set; }
-
-        /// <summary>Gets or sets the message.</summary>
-        public string Message { get; set; }
     }
 
     /// <summary>Event data of a state change.</summary>

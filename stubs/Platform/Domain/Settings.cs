@@ -166,20 +166,11 @@ namespace Brimerel.MIP.Platform.Domain
     /// <summary>A plate type.</summary>
     public class PlateTemplate
     {
-        /// <summary>Gets or sets the id.</summary>
-        public Guid Id { get; set; }
-
         /// <summary>Gets or sets the name.</summary>
         public string Name { get; set; }
 
         /// <summary>Gets or sets the number of wells.</summary>
         public int WellCount { get; set; }
-
-        /// <inheritdoc/>
-        public override string ToString()
-        {
-            return Name;
-        }
 
         /// <summary>Creates a copy.</summary>
         public PlateTemplate Copy()

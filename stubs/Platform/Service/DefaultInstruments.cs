@@ -131,10 +131,10 @@ namespace Brimerel.MIP.Platform.Simulation
         {
             return new List<PlateTemplate>
             {
-                new PlateTemplate { Id = Guid.NewGuid(), Name = "384 white flat bottom", WellCount = 384 },
-                new PlateTemplate { Id = Guid.NewGuid(), Name = "384 black flat bottom", WellCount = 384 },
-                new PlateTemplate { Id = Guid.NewGuid(), Name = "96 clear flat bottom", WellCount = 96 },
-                new PlateTemplate { Id = Guid.NewGuid(), Name = "96 white flat bottom", WellCount = 96 }
+                new PlateTemplate { Name = "384 white flat bottom", WellCount = 384 },
+                new PlateTemplate { Name = "384 black flat bottom", WellCount = 384 },
+                new PlateTemplate { Name = "96 clear flat bottom", WellCount = 96 },
+                new PlateTemplate { Name = "96 white flat bottom", WellCount = 96 }
             };
         }
 

@@ -38,12 +38,6 @@ namespace Brimerel.MIP.Platform.Simulation
             }
         }
 
-        /// <summary>Initializes a new instance with the given instrument configurations (all present and ready).</summary>
-        public SimulatedFacadeFactory(params Instrument[] instruments)
-            : this(instruments.Select(i => new SimulatedInstrument(i)))
-        {
-        }
-
         #endregion
 
         #region Properties

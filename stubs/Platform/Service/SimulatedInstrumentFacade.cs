@@ -404,7 +404,7 @@ namespace Brimerel.MIP.Platform.Simulation
             Report(serialNumber, procedure, InstrumentProcedureStatus.Error, result);
             if (!aborted)
             {
-                InstrumentError?.Invoke(this, new InstrumentErrorEventArgs { SerialNumber = serialNumber, Code = (int)result.Code, Message = result.Message });
+                InstrumentError?.Invoke(this, new InstrumentErrorEventArgs { Code = (int)result.Code });
             }
         }
 

@@ -76,11 +76,7 @@ namespace C1.C1Preview
         /// <summary>Initializes a new instance of the <see cref="RenderImage"/> class.</summary>
         public RenderImage(Image image)
         {
-            Image = image;
         }
-
-        /// <summary>Gets or sets the image.</summary>
-        public Image Image { get; set; }
 
         internal override void AddLines(IList<TextLine> lines)
         {

@@ -29,9 +29,6 @@ namespace C1.C1Preview
         /// <summary>Left aligned.</summary>
         Left,
 
-        /// <summary>Centred.</summary>
-        Center,
-
         /// <summary>Right aligned.</summary>
         Right
     }
@@ -39,9 +36,6 @@ namespace C1.C1Preview
     /// <summary>How an object may be split across pages.</summary>
     public enum SplitBehaviorEnum
     {
-        /// <summary>Never split.</summary>
-        Never,
-
         /// <summary>Split when it does not fit.</summary>
         SplitIfNeeded
     }
@@ -101,26 +95,17 @@ namespace C1.C1Preview
     /// <summary>A line's width and colour.</summary>
     public class LineDef
     {
-        private LineDef(Unit width, Color color)
+        private LineDef()
         {
-            Width = width;
-            Color = color;
         }
 
         /// <summary>Initializes a new instance of the <see cref="LineDef"/> class with a WPF colour.</summary>
         public LineDef(Unit width, System.Windows.Media.Color color)
-            : this(width, Color.FromArgb(color.A, color.R, color.G, color.B))
         {
         }
 
         /// <summary>Gets the default line: 1pt black.</summary>
-        public static LineDef Default { get; } = new LineDef(new Unit(1, UnitTypeEnum.Point), Color.Black);
-
-        /// <summary>Gets the line width.</summary>
-        public Unit Width { get; }
-
-        /// <summary>Gets the line colour.</summary>
-        public Color Color { get; }
+        public static LineDef Default { get; } = new LineDef();
     }
 
     /// <summary>The four lines around an object (its borders or a table group's grid lines).</summary>

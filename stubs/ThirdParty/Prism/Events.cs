@@ -56,36 +56,13 @@ namespace Microsoft.Practices.Prism.Events
     }
 
     /// <summary>
-    /// The thread on which a subscriber is called (only <see cref="PublisherThread"/> is used here).
-    /// </summary>
-    public enum ThreadOption
-    {
-        /// <summary>The publisher's thread.</summary>
-        PublisherThread,
-
-        /// <summary>The UI thread.</summary>
-        UIThread,
-
-        /// <summary>A background thread.</summary>
-        BackgroundThread
-    }
-
-    /// <summary>
-    /// Identifies one subscription.
-    /// </summary>
-    public class SubscriptionToken
-    {
-    }
-
-    /// <summary>
     /// An event with a payload of type <typeparamref name="TPayload"/>.
     /// </summary>
     public class CompositePresentationEvent<TPayload> : EventBase
     {
         #region Fields
 
-        private readonly List<KeyValuePair<SubscriptionToken, Action<TPayload>>> _subscribers =
-            new List<KeyValuePair<SubscriptionToken, Action<TPayload>>>();
+        private readonly List<Action<TPayload>> _subscribers = new List<Action<TPayload>>();
 
         #endregion
 
@@ -94,34 +71,16 @@ namespace Microsoft.Practices.Prism.Events
         /// <summary>
         /// Subscribes <paramref name="action"/>; it is called on the publisher's thread.
         /// </summary>
-        public SubscriptionToken Subscribe(Action<TPayload> action)
+        public void Subscribe(Action<TPayload> action)
         {
             if (action == null)
             {
                 throw new ArgumentNullException(nameof(action));
             }
 
-            var token = new SubscriptionToken();
             lock (_subscribers)
             {
-                _subscribers.Add(new KeyValuePair<SubscriptionToken, Action<TPayload>>(token, action));
-            }
-
-            return token;
-        }
-
-        /// <summary>
-        /// Removes the first subscription made with a delegate equal to <paramref name="subscriber"/>.
-        /// </summary>
-        public void Unsubscribe(Action<TPayload> subscriber)
-        {
-            lock (_subscribers)
-            {
-                int index = _subscribers.FindIndex(s => s.Value == subscriber);
-                if (index >= 0)
-                {
-                    _subscribers.RemoveAt(index);
-                }
+                _subscribers.Add(action);
             }
         }
 
@@ -130,15 +89,15 @@ namespace Microsoft.Practices.Prism.Events
         /// </summary>
         public void Publish(TPayload payload)
         {
-            List<KeyValuePair<SubscriptionToken, Action<TPayload>>> snapshot;
+            List<Action<TPayload>> snapshot;
             lock (_subscribers)
             {
-                snapshot = new List<KeyValuePair<SubscriptionToken, Action<TPayload>>>(_subscribers);
+                snapshot = new List<Action<TPayload>>(_subscribers);
             }
 
             foreach (var subscriber in snapshot)
             {
-                subscriber.Value(payload);
+                subscriber(payload);
             }
         }
 

@@ -27,7 +27,7 @@ namespace Microsoft.Practices.Prism.MefExtensions.Modularity
 {
     /// <summary>
     /// Exports a module class to MEF under the contract of its own type, so that
-    /// <c>container.GetExportedValue&lt;TModule&gt;()</c> or a lookup by <see cref="ModuleType"/> finds it.
+    /// <c>container.GetExportedValue&lt;TModule&gt;()</c> finds it.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public class ModuleExportAttribute : ExportAttribute
@@ -38,12 +38,6 @@ namespace Microsoft.Practices.Prism.MefExtensions.Modularity
         public ModuleExportAttribute(Type moduleType)
             : base(moduleType)
         {
-            ModuleType = moduleType;
         }
-
-        /// <summary>
-        /// Gets the exported module type.
-        /// </summary>
-        public Type ModuleType { get; private set; }
     }
 }

@@ -319,6 +319,9 @@ namespace Brimerel.MIP.Platform.Simulation
                 pairs.Remove(pair);
                 if (change.Kind == FilterPairChangeKind.Delete)
                 {
+                    // A wheel filter that no pair uses any more leaves with the pair, as the module drops it from its wheels.
+                    exFilters.RemoveAll(f => f.Position == exPosition && pairs.All(p => p.ExcitationPosition != exPosition));
+                    emFilters.RemoveAll(f => f.Position == emPosition && pairs.All(p => p.EmissionPosition != emPosition));
                     continue;
                 }
 

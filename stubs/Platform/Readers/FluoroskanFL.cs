@@ -1,20 +1,16 @@
-// Stand-in for the Fluoroskan FL (Ascent family) reader library (Brimerel.MIP.Reader.FluoroskanFL.Domain): its capability values.
+// Stand-in for the Fluoroskan FL (Ascent family) reader library (Brimerel.MIP.Reader.FluoroskanFL.Domain): its capability values,
+// those of the Ascent base instrument with luminescence added.
 namespace Brimerel.MIP.Reader.FluoroskanFL.Domain
 {
-    using Brimerel.MIP.Platform.Common;
     using Brimerel.MIP.Platform.Domain;
 
     /// <summary>What a Fluoroskan FL (Ascent family) allows.</summary>
-    public class InstrumentCapability : InstrumentCapabilityBase
+    public class InstrumentCapability : AscentBase.Domain.InstrumentCapability
     {
         /// <summary>Initializes a new instance of the <see cref="InstrumentCapability"/> class.</summary>
         public InstrumentCapability(Instrument instrument)
             : base(instrument)
         {
-            WavelengthRange = new Range<int>(320, 750);
-            ExcitationWavelengthRange = new Range<int>(320, 700);
-            EmissionWavelengthRange = new Range<int>(350, 750);
-            DefaultWavelength = 485;
             FilterTechnologies = new[] { FilterTechnologyTypes.FluorescenceIntensity, FilterTechnologyTypes.Luminescence };
             ReportTypes = new[] { ReportType.Summary, ReportType.ExcitationFilter, ReportType.Emission, ReportType.Luminoskan, ReportType.ErrorLog };
         }

@@ -1,6 +1,6 @@
-// Tests of the instrument setup's rules (jobs 10, 11, 14) that Mono reaches: SetupModel's per-product defaults,
-// the dispenser settings' validation and change detection, ComboMember equality, the calibration and alignment
-// wizard steps' checks. Opening the setup itself cannot run under Mono: SetupModel.InitializeDevice creates
+// Tests of the instrument setup's rules (jobs 10, 11, 14) that Mono reaches: SetupModel's per-product defaults, the
+// general values kept within those limits, the dispenser settings' validation and change detection, ComboMember
+// equality, the calibration and alignment wizard steps' checks. Opening the setup itself cannot run under Mono: SetupModel.InitializeDevice creates
 // FilterContainerWizardViewModel, whose DialogWindow field (a WPF window) keeps that class from loading.
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +34,25 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             Assert.Equal(new[] { 20.0m, 15.0m, 20.0m, 20.0m, 20.0m }, setups.Select(s => s.SetupModelGeneral.CarbonDioxideHighLimit));
             Assert.Equal(new[] { false, true, false, false, false }, setups.Select(s => s.SetupModelLumino.IsLatModule));
             Assert.All(setups, s => Assert.True(s.SetupModelGeneral.HasGeneral && s.SetupModelReport.HasReports));
+        }
+
+        [Fact]
+        public void GeneralValuesOutsideTheirLimitsAreKeptWithinThem()
+        {
+            var factory = new SimulatedFacadeFactory();
+            var lux = new SetupModel(new InstrumentModel { Instrument = factory.Store.Find("3020-0107").Instrument }, factory.GetSettingsFacade(string.Empty));
+            var general = lux.SetupModelGeneral;
+
+            general.Temperature = 80;
+            general.TargetCarbonDioxideLevel = 18.5m;
+            general.TargetOxygenLevel = 0.5m;
+            general.PowerDelay = 90;
+            Assert.Equal(new[] { 45m, 15.0m, 1.0m, 60m }, new[] { (decimal)general.Temperature, general.TargetCarbonDioxideLevel, general.TargetOxygenLevel, general.PowerDelay });
+
+            general.Temperature = 5;
+            Assert.Equal(10, general.Temperature);
+            general.Temperature = 37.5;
+            Assert.Equal(37.5, general.Temperature);
         }
 
         [Fact]

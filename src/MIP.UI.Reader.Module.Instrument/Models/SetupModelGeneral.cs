@@ -1,5 +1,6 @@
 namespace Brimerel.MIP.UI.InstrumentModule.Models
 {
+    using System;
     using System.Collections.Generic;
     using Platform.Domain;
 
@@ -64,7 +65,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         }
 
         /// <summary>
-        /// Gets or sets the incubator temperature in °C.
+        /// Gets or sets the incubator temperature in °C, kept within its limits.
         /// </summary>
         public double Temperature
         {
@@ -74,7 +75,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
             }
             set
             {
-                Set(value);
+                Set(Math.Min(Math.Max(value, TempLowLimit), TempHighLimit));
             }
         }
 
@@ -134,7 +135,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         }
 
         /// <summary>
-        /// Gets or sets the power save delay.
+        /// Gets or sets the power save delay, kept within its limits.
         /// </summary>
         public int PowerDelay
         {
@@ -144,7 +145,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
             }
             set
             {
-                Set(value);
+                Set(Math.Min(Math.Max(value, PowerLowLimit), PowerHighLimit));
             }
         }
 
@@ -189,7 +190,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         }
 
         /// <summary>
-        /// Gets or sets the target oxygen level in %.
+        /// Gets or sets the target oxygen level in %, kept within its limits.
         /// </summary>
         public decimal TargetOxygenLevel
         {
@@ -199,7 +200,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
             }
             set
             {
-                Set(value);
+                Set(Math.Min(Math.Max(value, OxygenLowLimit), OxygenHighLimit));
             }
         }
 
@@ -219,7 +220,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         }
 
         /// <summary>
-        /// Gets or sets the target carbon dioxide level in %.
+        /// Gets or sets the target carbon dioxide level in %, kept within its limits.
         /// </summary>
         public decimal TargetCarbonDioxideLevel
         {
@@ -229,7 +230,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
             }
             set
             {
-                Set(value);
+                Set(Math.Min(Math.Max(value, CarbonDioxideLowLimit), CarbonDioxideHighLimit));
             }
         }
 

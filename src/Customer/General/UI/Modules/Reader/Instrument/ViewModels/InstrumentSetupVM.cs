@@ -639,7 +639,6 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     if (messageBoxResult == MessageBoxResult.Yes)
                     {
                         SetupParameters.Instance.Reset();
-                        this._closed = true;
                         retValue = true;
                     }
                     else
@@ -651,7 +650,6 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             else
             {
                 SetupParameters.Instance.Reset();
-                this._closed = true;
                 retValue = true;
             }
 

@@ -253,6 +253,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             Assert.Equal(
                 new[] { string.Format(R.ScalingFactorTooSmallValidationMessage, 0.01m), string.Format(R.ScalingFactorTooManyDecimalValidationMessage, 2) },
                 Errors(pair, "ScalingFactorNormal"));
+            // An edit of the other factor hides the first one's errors from HasErrors, not from HasScalingFactorErrors (the pair dialogs' OK reads both).
+            pair.ScalingFactorSmall = 0.5m;
+            Assert.False(pair.HasErrors);
+            Assert.True(pair.HasScalingFactorErrors);
             pair.ScalingFactorSmall = 100.5m;
             Assert.Equal(new[] { string.Format(R.ScalingFactorTooLargeValidationMessage, 100m) }, Errors(pair, "ScalingFactorSmall"));
             Assert.Equal(3, Errors(pair, "ScalingFactorAny").Length);

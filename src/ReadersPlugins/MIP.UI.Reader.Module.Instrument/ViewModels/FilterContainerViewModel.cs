@@ -490,7 +490,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
         public FilterPairContainer FilterPairContainer => _filterPairContainer;
 
-        public IList<FilterContainer> OldFilterContainers { get; private set; }
+        public IList<FilterContainer> OldFilterContainers { get; internal set; }
 
         public FilterPairContainer OldFilterPairContainer { get; private set; }
 
@@ -1195,7 +1195,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             }
             else
             {
-                FilterPairToValidate = SelectedFilterPair.FilterPair;
+                FilterPairToValidate = Convert.ToInt32(param) == 1 || OnlyLuminoFiltersVisible ? SelectedLuminoFilter.FilterPair : SelectedFilterPair.FilterPair;
                 if (FilterPairToValidate != null)
                 {
                     var old = OldFilterPairContainer.FilterPairs.FirstOrDefault(

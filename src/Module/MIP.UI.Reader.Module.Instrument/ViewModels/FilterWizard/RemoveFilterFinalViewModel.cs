@@ -82,7 +82,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels.FilterWizard
         {
             get
             {
-                return !BusinessObject.IsFilterPairs ? Resources.InstrumentModule.AddFilterWizardFinalStepName : Resources.InstrumentModule.AddFilterPairWizardFinalStepName;
+                return Resources.InstrumentModule.RemoveFilterWizardFinalStepName;
             }
         }
 

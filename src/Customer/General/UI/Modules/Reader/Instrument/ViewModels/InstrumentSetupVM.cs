@@ -1259,6 +1259,11 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     {
                         this.FilterPositionStepperUpdate(true);
                     }
+
+                    if (e.Procedure == InstrumentAsyncProcedures.UpdateFilters)
+                    {
+                        this.FilterContainerVM.OldFilterContainers = this.FilterContainerVM.FilterContainers.Copy();
+                    }
                    
                     if (e.Procedure == InstrumentAsyncProcedures.UpdateFilterPairs)
                         {

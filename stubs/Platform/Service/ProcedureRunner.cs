@@ -139,7 +139,13 @@ namespace Brimerel.MIP.Platform.Simulation
                 return ProcedureResult.Ok("Started.", false);
             }
 
-            var reports = ((GetReportsProcedure)procedure).ReportTypes ?? new List<ReportType>();
+            // Asked for no particular part, the instrument answers its whole report.
+            var reports = ((GetReportsProcedure)procedure).ReportTypes;
+            if (reports == null || reports.Count == 0)
+            {
+                reports = CapabilityOf(simulated.Instrument)?.GetSupportedReportTypes().ToList() ?? new List<ReportType>();
+            }
+
             return ProcedureResult.Ok("Report data collected.", false, ReportBuilder.Build(simulated, reports));
         }
 

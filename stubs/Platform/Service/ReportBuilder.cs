@@ -1,6 +1,7 @@
 // Stand-in for the instrument service (device server): builds the report data a GetReportsProcedure asks for
-// from the simulated instrument's state — one ReportData per requested report type, its sections holding
-// key/value lines, tables, filter transmission graphs or the error log.
+// from the simulated instrument's state — one ReportData per requested report type (the slow report: the measured
+// types, from the filters' transmission curves and the detector modules), its sections holding key/value lines,
+// tables, filter transmission graphs or the error log.
 namespace Brimerel.MIP.Platform.Simulation
 {
     using System;
@@ -14,9 +15,16 @@ namespace Brimerel.MIP.Platform.Simulation
     {
         #region Methods
 
+        /// <summary>The measured report types the slow report answers with.</summary>
+        private static readonly ReportType[] MeasuredTypes =
+        {
+            ReportType.Fitting, ReportType.FittingMeasured, ReportType.Residuals, ReportType.SensitivityCalibration, ReportType.XAxisCalibration
+        };
+
         internal static IList<ReportData> Build(SimulatedInstrument simulated, IList<ReportType> types)
         {
-            return types.Select(t => new ReportData { ReportType = t, Sections = Sections(simulated, t, types) }).ToList();
+            return types.SelectMany(t => t == ReportType.InstrumentReportTypeSlow ? MeasuredTypes : new[] { t })
+                .Select(t => new ReportData { ReportType = t, Sections = Sections(simulated, t, types) }).ToList();
         }
 
         private static List<ReportSection> Sections(SimulatedInstrument simulated, ReportType type, IList<ReportType> all)
@@ -80,6 +88,21 @@ namespace Brimerel.MIP.Platform.Simulation
 
                     sections.Add(graphs);
                     break;
+                case ReportType.Fitting:
+                case ReportType.FittingMeasured:
+                case ReportType.Residuals:
+                case ReportType.XAxisCalibration:
+                    sections.AddRange(containers.Where(c => c.Filters.Any()).Select(c => Table(
+                        c.Name,
+                        new[] { "Position", "Name", "Nominal (nm)", MeasuredColumn(type) },
+                        c.Filters.Select(f => new[] { f.Position.ToString(CultureInfo.InvariantCulture), f.Name, f.Wavelength.ToString(CultureInfo.InvariantCulture), Measured(type, f) }))));
+                    break;
+                case ReportType.SensitivityCalibration:
+                    sections.Add(Table("Detectors", new[] { "Module", "Serial number", "Calibrated", "Scaling factor" }, modules.Where(m => m.IsLuminoModule()).Select(m => new[]
+                    {
+                        m.Name, m.SerialNumber ?? string.Empty, Date(m.CalibrationDate), instrument.GetExtraSettings().LuminoScalingFactory.ToString(CultureInfo.InvariantCulture)
+                    })));
+                    break;
                 default:
                     sections.Add(Lines(type.ToString(), Identity(instrument).Concat(modules.Select(m => Line(m.Name, (m.SerialNumber ?? "-") + ", calibrated " + Date(m.CalibrationDate))))));
                     break;
@@ -132,6 +155,33 @@ namespace Brimerel.MIP.Platform.Simulation
                 p.Name, p.ExcitationPosition + ": " + p.ExcitationWavelength + " nm", p.EmissionPosition + ": " + p.EmissionWavelength + " nm",
                 p.ScalingFactorNormal.ToString(CultureInfo.InvariantCulture), p.ScalingFactorSmall.ToString(CultureInfo.InvariantCulture)
             }));
+        }
+
+        private static string MeasuredColumn(ReportType type)
+        {
+            return type == ReportType.FittingMeasured ? "Measured peak (nm)" : type == ReportType.Fitting ? "Fitted centre / FWHM (nm)"
+                : type == ReportType.Residuals ? "RMS residual (%)" : "Offset (nm)";
+        }
+
+        /// <summary>
+        /// Measures the filter's transmission curve: its peak, and a Gaussian fitted by the curve's moments with its
+        /// residuals and its centre's offset from the nominal wavelength.
+        /// </summary>
+        private static string Measured(ReportType type, Filter filter)
+        {
+            var curve = Transmission(filter);
+            var points = curve.XValues.Zip(curve.YValues, (x, y) => new { x, y }).ToList();
+            if (type == ReportType.FittingMeasured)
+            {
+                return points.OrderByDescending(p => p.y).First().x.ToString("0.0", CultureInfo.InvariantCulture);
+            }
+
+            var centre = points.Sum(p => p.x * p.y) / points.Sum(p => p.y);
+            var sigma = Math.Sqrt(points.Sum(p => (p.x - centre) * (p.x - centre) * p.y) / points.Sum(p => p.y));
+            var peak = points.Max(p => p.y);
+            var residual = Math.Sqrt(points.Average(p => Math.Pow(p.y - peak * Math.Exp(-(p.x - centre) * (p.x - centre) / (2 * sigma * sigma)), 2)));
+            return type == ReportType.Fitting ? string.Format(CultureInfo.InvariantCulture, "{0:0.0} / {1:0.0}", centre, 2 * Math.Sqrt(2 * Math.Log(2)) * sigma)
+                : type == ReportType.Residuals ? residual.ToString("0.000", CultureInfo.InvariantCulture) : (centre - filter.Wavelength).ToString("+0.00;-0.00;0.00", CultureInfo.InvariantCulture);
         }
 
         private static GraphData Transmission(Filter filter)

@@ -136,7 +136,8 @@ namespace C1.C1Preview
                         .Replace(TagOpenParen + "PageCount" + TagCloseParen, pageCount),
                     Size = l.Size,
                     Bold = l.Bold,
-                    AlignRight = l.AlignRight
+                    AlignRight = l.AlignRight,
+                    Image = l.Image
                 }).ToList());
             }
 

@@ -1,7 +1,9 @@
 // Stand-in for ComponentOne C1.C1Preview.Export: PdfExportProvider writes a real PDF of the document's paged
-// text with PdfPig (Helvetica, Helvetica-Bold; a character the font lacks becomes its base letter, a short name
-// (deg, u, x, EUR) or '?'); XlsExportProvider writes the paged text as plain text. No WPF types (runs under Mono).
+// text and images with PdfPig (Helvetica, Helvetica-Bold; a character the font lacks becomes its base letter, a
+// short name (deg, u, x, EUR) or '?'); XlsExportProvider writes the paged text as plain text. No WPF types (runs
+// under Mono).
 using System;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -33,6 +35,12 @@ namespace C1.C1Preview.Export
                 foreach (var line in lines)
                 {
                     y -= line.Height;
+                    if (line.Image != null)
+                    {
+                        AddImage(page, line, settings.LeftMargin.Points, y);
+                        continue;
+                    }
+
                     var font = line.Bold ? bold : regular;
                     string text = Printable(page, line.Text, line.Size, font);
                     double x = settings.LeftMargin.Points;
@@ -47,6 +55,15 @@ namespace C1.C1Preview.Export
             }
 
             File.WriteAllBytes(fileName, builder.Build());
+        }
+
+        private static void AddImage(PdfPageBuilder page, TextLine line, double x, double y)
+        {
+            using (var png = new MemoryStream())
+            {
+                line.Image.Save(png, ImageFormat.Png);
+                page.AddPng(png.ToArray(), new PdfRectangle(x, y, x + line.Image.Width * 72.0 / line.Image.HorizontalResolution, y + line.Height));
+            }
         }
 
         private static string Printable(PdfPageBuilder page, string text, double size, PdfDocumentBuilder.AddedFont font)

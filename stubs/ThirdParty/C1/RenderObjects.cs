@@ -1,6 +1,6 @@
 // Stand-in for ComponentOne C1.C1Preview render objects: RenderObject, RenderText, RenderImage, RenderArea and
-// RenderTable (cells, row groups). Each object gives its text as lines (a table one line per row, cells joined),
-// which the document pages and exports. No WPF types.
+// RenderTable (cells, row groups). Each object gives its text as lines (a table one line per row, cells joined;
+// an image one line holding it), which the document pages and exports. No WPF types.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,6 +17,7 @@ namespace C1.C1Preview
         public double Size;
         public bool Bold;
         public bool AlignRight;
+        public Image Image;
 
         public TextLine(string text, Font font, AlignHorzEnum align)
         {
@@ -28,7 +29,7 @@ namespace C1.C1Preview
 
         public double Height
         {
-            get { return Size * 1.25; }
+            get { return Image != null ? Image.Height * 72.0 / Image.VerticalResolution : Size * 1.25; }
         }
     }
 
@@ -70,17 +71,20 @@ namespace C1.C1Preview
         }
     }
 
-    /// <summary>An image; its text is "[image]".</summary>
+    /// <summary>An image: one line as high as the image, its text "[image]".</summary>
     public class RenderImage : RenderObject
     {
+        private readonly Image _image;
+
         /// <summary>Initializes a new instance of the <see cref="RenderImage"/> class.</summary>
         public RenderImage(Image image)
         {
+            _image = image;
         }
 
         internal override void AddLines(IList<TextLine> lines)
         {
-            lines.Add(new TextLine("[image]", Style.Font, Style.TextAlignHorz));
+            lines.Add(new TextLine("[image]", Style.Font, Style.TextAlignHorz) { Image = _image });
         }
     }
 

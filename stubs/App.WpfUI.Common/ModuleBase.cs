@@ -67,7 +67,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
 
     /// <summary>
     /// The actions a module registers and its host invokes: <see cref="InvokeAction"/> for the module's view,
-    /// <see cref="InvokePreLoadAction"/> for views to preload, <see cref="InvokeCloseAction"/> when a view closes.
+    /// <see cref="InvokeCloseAction"/> when a view closes.
     /// </summary>
     public class ModuleInfo
     {
@@ -75,7 +75,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
 
         // Kept as Delegate so that loading this class needs no WPF type (tests under Mono).
         private Delegate _action;
-        private Delegate _preLoadAction;
         private Func<Guid, bool> _closeAction;
 
         #endregion
@@ -88,10 +87,9 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
             _action = action;
         }
 
-        /// <summary>Registers the action returning the views to preload.</summary>
+        /// <summary>Registers the action returning the views to preload (no host here preloads views).</summary>
         public void SetPreLoadAction(Func<IEnumerable<UserControl>> action)
         {
-            _preLoadAction = action;
         }
 
         /// <summary>Registers the action called with a view's id when the shell closes that view.</summary>
@@ -105,13 +103,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         {
             var action = (Func<UserControl>)_action;
             return action != null ? action() : null;
-        }
-
-        /// <summary>Calls the preload action; empty when none is registered.</summary>
-        public IEnumerable<UserControl> InvokePreLoadAction()
-        {
-            var action = (Func<IEnumerable<UserControl>>)_preLoadAction;
-            return action != null ? action() : new UserControl[0];
         }
 
         /// <summary>Calls the close action for the view id; true when none is registered.</summary>

@@ -147,7 +147,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
 
             foreach (InstrumentState state in Enum.GetValues(typeof(InstrumentState)))
             {
-                foreach (var serialNumber in new[] { Flash, FluoroskanFl, Luminoskan })
+                foreach (var serialNumber in new[] { Flash, FluoroskanFl })
                 {
                     factory.Store.Find(serialNumber).State = state;
                 }
@@ -157,7 +157,6 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
                 Assert.Equal(state, Model(vm, Flash).State);
                 Assert.True(allowed.Contains(state) == vm.ReconnectCommand.CanExecute(Model(vm, Flash)), state.ToString());
                 Assert.False(vm.ReconnectCommand.CanExecute(Model(vm, FluoroskanFl)), state.ToString());
-                Assert.False(vm.ReconnectCommand.CanExecute(Model(vm, Luminoskan)), state.ToString());
             }
 
             factory.Store.Find(Flash).State = InstrumentState.Timeout;

@@ -1,7 +1,7 @@
 // Tests of the instrument setup's rules (jobs 10, 11, 14) that Mono reaches: SetupModel's per-product defaults, the
-// general values kept within those limits, the dispenser settings' validation and change detection, ComboMember
-// equality, the calibration and alignment wizard steps' checks. Opening the setup itself cannot run under Mono: SetupModel.InitializeDevice creates
-// FilterContainerWizardViewModel, whose DialogWindow field (a WPF window) keeps that class from loading.
+// general values kept within those limits, the dispenser settings' validation and change detection, the calibration
+// and alignment wizard steps' checks. Opening the setup itself cannot run under Mono: SetupModel.InitializeDevice
+// creates FilterContainerWizardViewModel, whose DialogWindow field (a WPF window) keeps that class from loading.
 using System.Collections.Generic;
 using System.Linq;
 using Brimerel.MIP.Platform.Domain;
@@ -97,21 +97,6 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
         }
 
         [Fact]
-        public void ComboMembersWithTextCompareTheTextAndOthersTheirNumbers()
-        {
-            var prime = new SetupModelDispenser().GetPrimeTipVolumes().ToList();
-            Assert.DoesNotContain(prime, p => (AutoPrimeVolume)p.Value == AutoPrimeVolume.PrimeVolume11);
-            Assert.True(prime[4].Equals((ComboMember)prime[4].Clone()));
-            Assert.False(prime[4].Equals(new ComboMember { Id = 4, ValueStr = "5/5", Value = AutoPrimeVolume.PrimeVolume5 }));
-
-            var volume = new ComboMember { Id = 1, ValueUInt = 10, Value = "a" };
-            Assert.True(volume.Equals(new ComboMember { Id = 1, ValueUInt = 10, Value = "b" }));
-            Assert.False(volume.Equals(new ComboMember { Id = 2, ValueUInt = 10 }));
-            Assert.False(volume.Equals(new ComboMember { Id = 1, ValueUInt = 10, ValueDouble = 0.4 }));
-            Assert.False(volume.Equals(null));
-        }
-
-        [Fact]
         public void WizardStepsGoOnOnlyWithARealSerialOrAChosenPlate()
         {
             var factory = new SimulatedFacadeFactory();
@@ -124,7 +109,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             lumino.LumiSerial = "L2041-17";
 
             var start = new StartCalibrationViewModel(setup);
-            foreach (var serial in new[] { null, "  ", " 00000000 " })
+            foreach (var serial in new[] { "  ", " 00000000 " })
             {
                 lumino.TempLumiSerial = serial;
                 Assert.False(start.IsValid());

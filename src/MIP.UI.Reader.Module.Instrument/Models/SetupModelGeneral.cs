@@ -17,17 +17,11 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         /// <param name="instrument">The instrument whose general settings these are.</param>
         public SetupModelGeneral(Instrument instrument)
         {
-            Instrument = instrument;
         }
 
         #endregion
 
         #region Public Properties
-
-        /// <summary>
-        /// Gets the instrument whose general settings these are.
-        /// </summary>
-        public Instrument Instrument { get; private set; }
 
         /// <summary>
         /// Gets or sets a value indicating whether the general tab is shown.

@@ -20,11 +20,10 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common.Extensions
         public static void Sort<T>(this ObservableCollection<T> collection)
         {
             var sorted = collection.OrderBy(item => item, Comparer<T>.Default).ToList();
-            bool byValue = typeof(T).IsValueType;
             for (int i = 0; i < sorted.Count; i++)
             {
                 int oldIndex = i;
-                while (!(byValue ? Equals(collection[oldIndex], sorted[i]) : ReferenceEquals(collection[oldIndex], sorted[i])))
+                while (!ReferenceEquals(collection[oldIndex], sorted[i]))
                 {
                     oldIndex++;
                 }

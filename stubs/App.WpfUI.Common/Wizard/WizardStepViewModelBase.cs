@@ -1,7 +1,6 @@
 // Stand-in for the shell library App.WpfUI.Common (Brimerel.MIP.UI.App.WpfUI.Common wizard framework):
 // a wizard step's view model, the step record (view model + view type), route changes and the business object.
 using System;
-using System.Collections.Generic;
 
 namespace Brimerel.MIP.UI.App.WpfUI.Common
 {
@@ -53,7 +52,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         {
         }
 
-        /// <summary>Called when the user leaves this step with Next; may change the route of the following steps.</summary>
+        /// <summary>Called when the user leaves this step with Next.</summary>
         public virtual RouteModifier OnNext()
         {
             return null;
@@ -79,15 +78,9 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
     }
 
     /// <summary>
-    /// Changes to a wizard's route, returned by <see cref="WizardStepViewModelBase{T}.OnNext"/>:
-    /// the steps whose view types are excluded are skipped, included ones are taken again.
+    /// Changes to a wizard's route, returned by <see cref="WizardStepViewModelBase{T}.OnNext"/>.
     /// </summary>
     public class RouteModifier
     {
-        /// <summary>Gets or sets the view types of the steps to skip.</summary>
-        public IList<Type> ExcludeViewTypes { get; set; }
-
-        /// <summary>Gets or sets the view types of the steps to take again.</summary>
-        public IList<Type> IncludeViewTypes { get; set; }
     }
 }

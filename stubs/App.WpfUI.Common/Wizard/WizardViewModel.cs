@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using System.Windows.Input;
 using Brimerel.MIP.UI.App.WpfUI.Common.Commands;
 
@@ -31,7 +30,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         #region Fields
 
         private readonly List<CompleteStep<T>> _steps = new List<CompleteStep<T>>();
-        private readonly HashSet<Type> _excludedViewTypes = new HashSet<Type>();
         private readonly RelayCommand _backCommand;
         private readonly RelayCommand _nextCommand;
         private readonly RelayCommand _finishCommand;
@@ -104,7 +102,7 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
             get { return CurrentStep != null && CurrentStep.ViewModel != null ? CurrentStep.ViewModel.DisplayName : null; }
         }
 
-        /// <summary>Gets whether the current step is the last one on the route.</summary>
+        /// <summary>Gets whether the current step is the last one.</summary>
         public bool IsOnLastStep
         {
             get { return _currentIndex >= 0 && NextIndex() < 0; }
@@ -163,7 +161,6 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         {
             _steps.Clear();
             _steps.AddRange(steps);
-            _excludedViewTypes.Clear();
             _currentIndex = -1;
             if (_steps.Count > 0)
             {
@@ -183,19 +180,14 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
         }
 
         /// <summary>
-        /// When <see cref="CanMoveNext"/>: calls the current step's OnNext, applies its route change and moves on.
+        /// When <see cref="CanMoveNext"/>: calls the current step's OnNext and moves on.
         /// </summary>
         public void MoveNext()
         {
-            if (!CanMoveNext)
+            if (CanMoveNext)
             {
-                return;
-            }
-            ApplyRoute(CurrentStep.ViewModel.OnNext());
-            int next = NextIndex();
-            if (next >= 0)
-            {
-                MoveTo(next);
+                CurrentStep.ViewModel.OnNext();
+                MoveTo(NextIndex());
             }
         }
 
@@ -261,49 +253,14 @@ namespace Brimerel.MIP.UI.App.WpfUI.Common
             _finishCommand.RaiseCanExecuteChanged();
         }
 
-        private void ApplyRoute(RouteModifier modifier)
-        {
-            if (modifier == null)
-            {
-                return;
-            }
-            foreach (var type in modifier.ExcludeViewTypes ?? Enumerable.Empty<Type>())
-            {
-                _excludedViewTypes.Add(type);
-            }
-            foreach (var type in modifier.IncludeViewTypes ?? Enumerable.Empty<Type>())
-            {
-                _excludedViewTypes.Remove(type);
-            }
-        }
-
-        private bool IsOnRoute(CompleteStep<T> step)
-        {
-            return step.ViewType == null || !_excludedViewTypes.Contains(step.ViewType);
-        }
-
         private int NextIndex()
         {
-            for (int i = _currentIndex + 1; i < _steps.Count; i++)
-            {
-                if (IsOnRoute(_steps[i]))
-                {
-                    return i;
-                }
-            }
-            return -1;
+            return _currentIndex + 1 < _steps.Count ? _currentIndex + 1 : -1;
         }
 
         private int PreviousIndex()
         {
-            for (int i = _currentIndex - 1; i >= 0; i--)
-            {
-                if (IsOnRoute(_steps[i]))
-                {
-                    return i;
-                }
-            }
-            return -1;
+            return _currentIndex - 1;
         }
 
         #endregion

@@ -1,28 +1,20 @@
-// Stand-in for the Varioskan LUX/Alpha reader library (Brimerel.MIP.Reader.Alpha.Domain): its capability values
-// and the LAT module calibration.
+// Stand-in for the Varioskan LUX/Alpha reader library (Brimerel.MIP.Reader.Alpha.Domain): its capability values,
+// those of the Varioskan Flash with the LAT modules' emission range, technologies and report groups, and the LAT
+// module calibration.
 namespace Brimerel.MIP.Reader.Alpha.Domain
 {
-    using System.Collections.Generic;
     using Brimerel.MIP.Platform.Common;
     using Brimerel.MIP.Platform.Domain;
 
     /// <summary>What a Varioskan with LAT modules allows.</summary>
-    public class InstrumentCapability : InstrumentCapabilityBase
+    public class InstrumentCapability : VarioskanFlash.Domain.InstrumentCapability
     {
         /// <summary>Initializes a new instance of the <see cref="InstrumentCapability"/> class.</summary>
         public InstrumentCapability(Instrument instrument)
             : base(instrument)
         {
-            WavelengthRange = new Range<int>(200, 1000);
             EmissionWavelengthRange = new Range<int>(360, 800);
-            BandwidthRange = new Range<int>(5, 100);
-            DefaultWavelength = 450;
-            DefaultBandwidth = 20;
-            NameMaximumLength = 400;
             FilterTechnologies = new[] { FilterTechnologyTypes.Luminescence, FilterTechnologyTypes.Alpha, FilterTechnologyTypes.TimeResolvedFluorescence, FilterTechnologyTypes.Absorbance };
-            ScalingFactorRange = new Range<decimal>(0.001m, 1000m);
-            Syringes = new Dictionary<uint, uint[]> { { 1000, new uint[] { 0, 5, 10, 20 } }, { 5000, new uint[] { 0, 10, 20, 40 } } };
-            DefaultPullbackVolumes = new Dictionary<uint, uint> { { 1000, 10 }, { 5000, 20 } };
             ReportTypes = new[]
             {
                 ReportType.Summary, ReportType.Definition, ReportType.Pmt, ReportType.Luminoskan, ReportType.Alpha,

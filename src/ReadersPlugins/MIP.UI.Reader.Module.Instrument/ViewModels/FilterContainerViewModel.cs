@@ -642,7 +642,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
         public IList<FilterTechnologyTypes> FilterTechnologies => _filterTechnologies;
 
-        public bool BandwidthVisible => InstrumentType == InstrumentType.VarioskanLux || InstrumentType == InstrumentType.VarioskanLux;
+        public bool BandwidthVisible => InstrumentType == InstrumentType.VarioskanLux;
 
         public bool NameVisible => InstrumentType != InstrumentType.Fluoroskan && InstrumentType != InstrumentType.FluoroskanFL && InstrumentType != InstrumentType.Luminoskan;
 

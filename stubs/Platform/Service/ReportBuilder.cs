@@ -13,13 +13,17 @@ namespace Brimerel.MIP.Platform.Simulation
     /// <summary>Builds report data from a simulated instrument. Callers hold the store's lock.</summary>
     internal static class ReportBuilder
     {
-        #region Methods
+        #region Fields
 
         /// <summary>The measured report types the slow report answers with.</summary>
         private static readonly ReportType[] MeasuredTypes =
         {
             ReportType.Fitting, ReportType.FittingMeasured, ReportType.Residuals, ReportType.SensitivityCalibration, ReportType.XAxisCalibration
         };
+
+        #endregion
+
+        #region Methods
 
         internal static IList<ReportData> Build(SimulatedInstrument simulated, IList<ReportType> types)
         {

@@ -175,15 +175,16 @@ namespace Brimerel.MIP.Platform.Simulation
         {
             var curve = Transmission(filter);
             var points = curve.XValues.Zip(curve.YValues, (x, y) => new { x, y }).ToList();
+            var peak = points.OrderByDescending(p => p.y).First();
             if (type == ReportType.FittingMeasured)
             {
-                return points.OrderByDescending(p => p.y).First().x.ToString("0.0", CultureInfo.InvariantCulture);
+                return peak.x.ToString("0.0", CultureInfo.InvariantCulture);
             }
 
-            var centre = points.Sum(p => p.x * p.y) / points.Sum(p => p.y);
-            var sigma = Math.Sqrt(points.Sum(p => (p.x - centre) * (p.x - centre) * p.y) / points.Sum(p => p.y));
-            var peak = points.Max(p => p.y);
-            var residual = Math.Sqrt(points.Average(p => Math.Pow(p.y - peak * Math.Exp(-(p.x - centre) * (p.x - centre) / (2 * sigma * sigma)), 2)));
+            var weight = points.Sum(p => p.y);
+            var centre = points.Sum(p => p.x * p.y) / weight;
+            var sigma = Math.Sqrt(points.Sum(p => (p.x - centre) * (p.x - centre) * p.y) / weight);
+            var residual = Math.Sqrt(points.Average(p => Math.Pow(p.y - peak.y * Math.Exp(-(p.x - centre) * (p.x - centre) / (2 * sigma * sigma)), 2)));
             return type == ReportType.Fitting ? string.Format(CultureInfo.InvariantCulture, "{0:0.0} / {1:0.0}", centre, 2 * Math.Sqrt(2 * Math.Log(2)) * sigma)
                 : type == ReportType.Residuals ? residual.ToString("0.000", CultureInfo.InvariantCulture) : (centre - filter.Wavelength).ToString("+0.00;-0.00;0.00", CultureInfo.InvariantCulture);
         }

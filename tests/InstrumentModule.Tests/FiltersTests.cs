@@ -93,6 +93,24 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             Assert.Contains(copy, filters.Filters);
         }
 
+        [Fact]
+        public void AddFilterOnTheSecondOfTwoWheels_CountsAndOccupiesPositionsPerWheel()
+        {
+            var instrument = _facade.GetInstrument(VarioskanFlash).Result;
+            var containers = new List<FilterContainer> { Wheel(FilterContainerType.Excitation, 1, 2, 3, 4, 5, 6), Wheel(FilterContainerType.Emission, 1, 2) };
+            var filters = new FilterContainerViewModel(_events, containers, new Brimerel.MIP.Reader.VarioskanFlash.Domain.InstrumentCapability(instrument), _facade, VarioskanFlash, InstrumentType.VarioskanFlash, Guid.NewGuid());
+            Func<int, FilterPositionViewModel> emission = position => filters.FilterPositions.Single(p => p.Position == position && p.FilterContainerType == FilterContainerType.Emission);
+
+            // Eight filters on both wheels together, two of them on the emission wheel.
+            emission(7).AddFilterCommand.Execute(emission(7));
+            // Position 3 is taken on the excitation wheel only.
+            emission(3).AddFilterCommand.Execute(emission(3));
+
+            Assert.Equal(2, _dialogs.Count);
+            Assert.Equal(new[] { 1, 2, 3, 7 }, containers[1].Filters.Select(f => f.Position).OrderBy(p => p));
+            Assert.Equal(6, containers[0].Filters.Count);
+        }
+
         #endregion
 
         #region Filter validation
@@ -253,9 +271,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             Assert.Equal(
                 new[] { string.Format(R.ScalingFactorTooSmallValidationMessage, 0.01m), string.Format(R.ScalingFactorTooManyDecimalValidationMessage, 2) },
                 Errors(pair, "ScalingFactorNormal"));
-            // An edit of the other factor hides the first one's errors from HasErrors, not from HasScalingFactorErrors (the pair dialogs' OK reads both).
+            // An edit of another property keeps the first factor's errors, asked for by name or as a whole.
             pair.ScalingFactorSmall = 0.5m;
-            Assert.False(pair.HasErrors);
+            Assert.Equal(2, Errors(pair, "ScalingFactorNormal").Length);
+            Assert.True(pair.HasErrors);
             Assert.True(pair.HasScalingFactorErrors);
             pair.ScalingFactorSmall = 100.5m;
             Assert.Equal(new[] { string.Format(R.ScalingFactorTooLargeValidationMessage, 100m) }, Errors(pair, "ScalingFactorSmall"));
@@ -266,6 +285,26 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             var lumino = pairs.LuminoFilters.First();
             lumino.ScalingFactorSmall = 500m;
             Assert.False(lumino.HasScalingFactorErrors);
+        }
+
+        [Fact]
+        public void AddLuminometricFilter_GoesToTheLuminometricListAndAPairsPositionTakesNoFilter()
+        {
+            var pairs = Open(FluoroskanFl);
+            var pairCount = pairs.FilterPairs.Count;
+            pairs.AddCommand.Execute(1);
+
+            var dialog = _dialogs.Single();
+            Assert.Equal(R.AddNewFilterPair, dialog.Title);
+            var added = Assert.IsType<FilterPairViewModel>(dialog.DataContextViewModel);
+            Assert.Equal(new[] { 0, 1 }, new[] { added.ExPosition, added.EmPosition });
+            Assert.Contains(added, pairs.LuminoFilters);
+            Assert.Equal(pairCount, pairs.FilterPairs.Count);
+            dialog.CloseHandler(false);
+            Assert.DoesNotContain(added, pairs.LuminoFilters);
+
+            var position = new FilterPositionViewModel(1, 0, pairs.FilterPairs.First(), pairs, FilterContainerType.Excitation, Guid.Empty);
+            Assert.False(position.AddFilterCommand.CanExecute(position));
         }
 
         [Fact]
@@ -370,6 +409,13 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
         {
             var pair = new FilterPair { Id = Guid.NewGuid(), ExcitationPosition = exPosition, EmissionPosition = emPosition, ScalingFactorNormal = 1, ScalingFactorSmall = type == FilterContainerType.Excitation ? 1 : 0 };
             return new FilterPairViewModel(pair, pairs, Guid.Empty, true) { FilterContainerType = type };
+        }
+
+        /// <summary>A wheel of eight positions holding a filter at each of the given positions.</summary>
+        private static FilterContainer Wheel(FilterContainerType type, params int[] positions)
+        {
+            var filters = positions.Select(p => new Filter { Id = Guid.NewGuid(), Name = type + " " + p, Position = p, Wavelength = 400 + 10 * p, Bandwidth = 10 }).ToList();
+            return new FilterContainer { Id = Guid.NewGuid(), Name = type.ToString(), Type = type, NumSlots = 8, Filters = filters };
         }
 
         private static string[] Errors(INotifyDataErrorInfo viewModel, string propertyName)

@@ -483,7 +483,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorNormal) ||
             propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorSmall))
             {
-                if (hasScalingFactorErrors || _propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorNormal))
+                if (hasScalingFactorErrors || string.IsNullOrEmpty(propertyName) || propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorNormal))
                 {
                     if (ScalingFactorNormal < FilterContainer.AllowedScalingFactorRange.Min)
                     {
@@ -501,7 +501,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
                 if (FilterContainerType == FilterContainerType.Excitation)
                 {
-                    if (hasScalingFactorErrors || _propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorSmall))
+                    if (hasScalingFactorErrors || string.IsNullOrEmpty(propertyName) || propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorSmall))
                     {
                         if (ScalingFactorSmall < FilterContainer.AllowedScalingFactorRange.Min)
                         {

@@ -767,14 +767,14 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
         internal virtual void AddFilter(int position, int containerIndex = 0)
         {
-            if (Filters.Count >= 8)
+            if (FilterContainers[containerIndex].Filters.Count >= 8)
             {
                 // maximum 8 filters are allowed.
                 return;
             }
 
-            var likePositions = FilterPositions.All(p => p.Position != position);
-            var containsPosition = FilterPositions.Any(p => p.Position == position && p.Filters.Any());
+            var likePositions = FilterPositions.All(p => p.Position != position || p.FilterContainerType != FilterContainers[containerIndex].Type);
+            var containsPosition = FilterPositions.Any(p => p.Position == position && p.FilterContainerType == FilterContainers[containerIndex].Type && p.Filters.Any());
             if (likePositions || containsPosition)
             {
                 return;
@@ -879,8 +879,15 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             _filterPairContainer.FilterPairs.Add(defaultFilterPair);
             var filterPair = new FilterPairViewModel(defaultFilterPair, this, ViewId, true);
             FilterPairToValidate = defaultFilterPair;
-            FilterPairs.Add(filterPair);
-            FilterPairs = new RangeHandlingObservableCollection<FilterPairViewModel>(FilterPairs.OrderBy(x => x.ExPosition).ThenBy(x => x.EmPosition).ToList());
+            if (containerIndex == 1)
+            {
+                LuminoFilters.Add(filterPair);
+            }
+            else
+            {
+                FilterPairs.Add(filterPair);
+                FilterPairs = new RangeHandlingObservableCollection<FilterPairViewModel>(FilterPairs.OrderBy(x => x.ExPosition).ThenBy(x => x.EmPosition).ToList());
+            }
 
             ((RelayCommand)AddCommand).RaiseCanExecuteChanged();
             _addedFilterPair = filterPair;
@@ -1504,6 +1511,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             else
             {
                 FilterPairs.Remove(_addedFilterPair);
+                LuminoFilters.Remove(_addedFilterPair);
                 _filterPairContainer.FilterPairs.Remove(_addedFilterPair.FilterPair);
                 _addedFilterPair = null;
             }

@@ -235,7 +235,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
     /// <param name="param">Filter container index.</param>
     public void AddFilter(object param)
     {
-      if (Filters.Any())
+      if (Filters.Any() || (FilterPairs != null && FilterPairs.Any()))
       {
         return;
       }
@@ -281,7 +281,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
     /// <returns><c>true</c> if it is possible to add a filter, <c>false</c> otherwise.</returns>
     public bool CanAddFilter(object param)
     {
-      return Filters.Count == 0;
+      return Filters.Count == 0 && (FilterPairs == null || FilterPairs.Count == 0);
     }
 
     protected override void Dispose(bool disposing)

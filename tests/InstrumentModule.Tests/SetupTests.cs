@@ -94,6 +94,12 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             // SendInstrumentCmd(DispenserUpdate) sends the dispensers that differ from their clone taken on opening.
             Assert.False(original.Equals(dispenser));
             Assert.Equal(new uint[] { 1000, 10 }, new[] { original.SyringeSize.ValueUInt, original.PullBackVolume.ValueUInt });
+
+            // Combo members compare alike both ways: one with a text differs from one without.
+            var plain = new ComboMember { Id = 1, ValueUInt = 10 };
+            var text = new ComboMember { Id = 1, ValueUInt = 10, ValueStr = "10 µl" };
+            Assert.False(plain.Equals(text));
+            Assert.False(text.Equals(plain));
         }
 
         [Fact]

@@ -267,7 +267,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         {
             if (String.IsNullOrEmpty(propertyName))
             {
-                return _currentErrors.Values;
+                return _currentErrors.Values.SelectMany(errors => errors);
             }
 
             this.MakeOrCreatePropertyErrorList(propertyName);
@@ -319,8 +319,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         /// </returns>
         public bool Equals(SetupDispenserParameters other)
         {
-            return this.PullBackVolume.Equals(other.PullBackVolume) && this.SyringeSize.Equals(other.SyringeSize)
-                   && this.TipType.Equals(other.TipType);
+            return other != null && EqualityComparer<ComboMember>.Default.Equals(this.PullBackVolume, other.PullBackVolume)
+                   && EqualityComparer<ComboMember>.Default.Equals(this.SyringeSize, other.SyringeSize)
+                   && EqualityComparer<ComboMember>.Default.Equals(this.TipType, other.TipType);
         }
 
         /// <summary>

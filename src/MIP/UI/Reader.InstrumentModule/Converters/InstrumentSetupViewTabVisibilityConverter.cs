@@ -23,6 +23,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.Converters
         {
             short param = parameter is Int16 ? (Int16)parameter : default(short);
             InstrumentSetupViewModel viewModel = value as InstrumentSetupViewModel;
+            if (viewModel == null)
+            {
+                return false;
+            }
 
             switch (param)
             {

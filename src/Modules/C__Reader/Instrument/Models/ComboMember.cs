@@ -14,7 +14,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         {
             if (other == null)
                 return false;
-            if (!string.IsNullOrEmpty(ValueStr))
+            if (!string.IsNullOrEmpty(ValueStr) || !string.IsNullOrEmpty(other.ValueStr))
             {
                 if (Id.Equals(other.Id))
                 {
@@ -22,7 +22,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
                     {
                         if (ValueDouble.Equals(other.ValueDouble))
                         {
-                            return ValueStr.Equals(other.ValueStr);
+                            return string.Equals(ValueStr, other.ValueStr);
                         }
                     }
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
@@ -435,7 +436,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
 
         }
 
-        private async void SetupLumiSensCalibration(InstrumentModel instrumentModel)
+        private async Task SetupLumiSensCalibration(InstrumentModel instrumentModel)
         {
             SetupModelLumino.HasLumino = true;
             MIP.Platform.Domain.InstrumentModule luminoModule =
@@ -474,7 +475,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
         }
 
 
-        private async void SetupLATCalibration(InstrumentModel instrumentModel)
+        private async Task SetupLATCalibration(InstrumentModel instrumentModel)
         {
             MIP.Platform.Domain.InstrumentModule latModule =
                 instrumentModel.Instrument.GetInstrumentModules(true, false)

@@ -320,7 +320,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         /// Sends the instrument procedure.
         /// </summary>
         /// <param name="proc">The define filter pairs procedure.</param>
-        public async void SendInstrumentProcedureDefineFilterPairs(DefineFilterPairsProcedure proc)
+        public async Task SendInstrumentProcedureDefineFilterPairs(DefineFilterPairsProcedure proc)
         {
             var serial = this.SetupParameters.InstrumentModel.Instrument.SerialNumber;
             var connectedInstruments = await _facade.GetConnectedInstruments();
@@ -357,7 +357,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         /// Sends the instrument command.
         /// </summary>
         /// <param name="procType">Type of the proc.</param>
-        public async void SendInstrumentCmd(InstrumentAsyncProcedures procType)
+        public async Task SendInstrumentCmd(InstrumentAsyncProcedures procType)
         {
             var serial = this.SetupParameters.InstrumentModel.Instrument.SerialNumber;
             var connectedInstruments = await _facade.GetConnectedInstruments();
@@ -801,15 +801,16 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 return;
             }
 
-            this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdatePower);
-            this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateTemperature);
-            this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateGasSettings);
+            await this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdatePower);
+            await this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateTemperature);
+            await this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateGasSettings);
             await Task.Delay(500);
 
-            instrumentInfo = this._instruments.ConnectedInstrumentInfos.First(i => i.SerialNumber == this._instrumentModel.Instrument.SerialNumber);
-            while (instrumentInfo.State == InstrumentState.Paused)
+            instrumentInfo = this._instruments.ConnectedInstrumentInfos.FirstOrDefault(i => i.SerialNumber == this._instrumentModel.Instrument.SerialNumber);
+            while (instrumentInfo != null && instrumentInfo.State == InstrumentState.Paused)
             {
                 await Task.Delay(50);
+                instrumentInfo = this._instruments.ConnectedInstrumentInfos.FirstOrDefault(i => i.SerialNumber == this._instrumentModel.Instrument.SerialNumber);
             }
 
             this._facade.InstrumentProcedure -= this._facade_InstrumentProcedure;

@@ -126,7 +126,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
             Assert.True(_factory.Store.WaitForIdle(TimeSpan.FromSeconds(5)));
             var message = Assert.Single(_messages);
             Assert.Equal(SendMessagePayload.MessageType.Error, message.SendMessageType);
-            Assert.Equal(instrument.ErrorLog.Single().Description + "\n\r", message.Message);
+            Assert.Equal(instrument.ErrorLog.Single().Description + "\r\n", message.Message);
             Assert.IsType<WashProcedure>(Assert.Single(instrument.ReceivedProcedures));
             Assert.False(wash.IsOperating);
             Assert.Equal(wash.Header, wash.OperationButtonHeader);

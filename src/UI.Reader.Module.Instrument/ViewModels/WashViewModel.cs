@@ -174,7 +174,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 						foreach (string message in e.Messages)
 						{
 							sb.Append(message);
-							sb.Append("\n\r");
+							sb.Append("\r\n");
 						}
 
 						_eventAggregator.GetEvent<SendMessage>().Publish(new SendMessagePayload() { Message = sb.ToString(), SendMessageType = SendMessagePayload.MessageType.Error });

@@ -158,7 +158,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
                 gd.YValues,
                 gd.XValues.ToArray(),
                 1);
-            dia.Series.Add(dxSeries);
+            if (dxSeries != null)
+            {
+                dia.Series.Add(dxSeries);
+            }
 
 
             AxisX2D xaxis = new AxisX2D { GridLinesVisible = true };

@@ -109,6 +109,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             _facade.GetKnownInstrumentsEvent += (s, e) =>
                 {
                     Instruments.Clear();
+                    InstrumentComment = string.Empty;
                     foreach (var i in e.Result)
                     {
                         Instruments.Add(i);

@@ -801,9 +801,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 return;
             }
 
-            await this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdatePower);
-            await this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateTemperature);
-            await this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateGasSettings);
+            var sent = Task.WhenAll(
+                this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdatePower),
+                this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateTemperature),
+                this.SendInstrumentCmd(InstrumentAsyncProcedures.UpdateGasSettings));
             await Task.Delay(500);
 
             instrumentInfo = this._instruments.ConnectedInstrumentInfos.FirstOrDefault(i => i.SerialNumber == this._instrumentModel.Instrument.SerialNumber);
@@ -819,6 +820,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             {
                 this._facade.CloseConnection(this._instrumentModel.Instrument.SerialNumber);
             }
+
+            await sent;
         }
         
         /// <summary>

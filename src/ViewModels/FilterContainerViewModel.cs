@@ -162,28 +162,28 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                         && instrumentType != InstrumentType.FluoroskanFL
                         && instrumentType != InstrumentType.Luminoskan)
                     {
-                        var a = new BlankFilterPositionViewModel(degree, this, filterContainer.Type, viewId);
-                        FilterPositions.Add(a);
+                        var blank = new BlankFilterPositionViewModel(degree, this, filterContainer.Type, viewId);
+                        FilterPositions.Add(blank);
                         degree += step;
                     }
 
                     var filterDict = filterContainer.Filters.ToDictionary(f => f.Position);
                     foreach (var i in Enumerable.Range(1, filterContainer.NumSlots))
                     {
-                        FilterPositionViewModel filter;
+                        FilterPositionViewModel positionViewModel;
                         if (filterDict.ContainsKey(i))
                         {
-                            var next = new FilterViewModel(filterDict[i], this, viewId);
-                            next.FilterContainerType = filterContainer.Type;
-                            filter = new FilterPositionViewModel(i, degree, next, this, filterContainer.Type, viewId);
-                            Filters.Add(next, filterContainers.Count <= 1);
+                            var filterViewModel = new FilterViewModel(filterDict[i], this, viewId);
+                            filterViewModel.FilterContainerType = filterContainer.Type;
+                            positionViewModel = new FilterPositionViewModel(i, degree, filterViewModel, this, filterContainer.Type, viewId);
+                            Filters.Add(filterViewModel, filterContainers.Count <= 1);
                         }
                         else
                         {
-                            filter = new FilterPositionViewModel(i, degree, this, filterContainer.Type, viewId);
+                            positionViewModel = new FilterPositionViewModel(i, degree, this, filterContainer.Type, viewId);
                         }
 
-                        FilterPositions.Add(filter);
+                        FilterPositions.Add(positionViewModel);
                         degree += step;
                     }
 
@@ -203,8 +203,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     && instrumentType != InstrumentType.MultiSkanFc
                     && instrumentType != InstrumentType.Fluoroskan)
                     {
-                        var b = new BlackFilterPositionViewModel(degree, this, filterContainer.Type, viewId);
-                        FilterPositions.Add(b);
+                        var black = new BlackFilterPositionViewModel(degree, this, filterContainer.Type, viewId);
+                        FilterPositions.Add(black);
                     }
                 }
 
@@ -273,8 +273,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             AllowedEmissionWavelengthRange = instrumentCapability.GetFilterWavelengthRange(FilterContainerType.Emission);
             AllowedExcitationWavelengthRange = instrumentCapability.GetFilterWavelengthRange(FilterContainerType.Excitation);
             AllowedScalingFactorRange = instrumentCapability.GetScalingFactorRange();
-            var range = AllowedScalingFactorRange;
-            AllowedScalingFactorDecimalCount = range.Min.GetNumberOfDigits();
+            AllowedScalingFactorDecimalCount = AllowedScalingFactorRange.Min.GetNumberOfDigits();
 
             AddCommand = new RelayCommand(Add, CanAdd);
             RevalidateCommand = new RelayCommand(Revalidate, CanRevalidate);
@@ -306,7 +305,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     FilterPairs = new RangeHandlingObservableCollection<FilterPairViewModel>(FilterPairs.OrderBy(x => x.ExPosition).ThenBy(x => x.EmPosition).ToList());
                 }
 
-                var lumFilters = filterPairContainer.FilterPairs.Where(f => f.ExcitationWavelength == 0 && (f.EmissionWavelength != 0 || (f.EmissionPosition == 7 && f.EmissionWavelength == 0))).ToDictionary(f => f.EmissionPosition);
+                var lumFilters = filterPairContainer.FilterPairs.Where(f => f.ExcitationWavelength == 0 && (f.EmissionWavelength != 0 || (f.EmissionPosition == FilterPairViewModel.LUMINOFILTEREMPTYPOSITION && f.EmissionWavelength == 0))).ToDictionary(f => f.EmissionPosition);
                 foreach (var emPos in Enumerable.Range(1, filterContainers.First(x => x.Type == FilterContainerType.Emission).NumSlots + 1))
                 {
                     if (lumFilters.ContainsKey(emPos))
@@ -348,20 +347,20 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
                     foreach (var i in Enumerable.Range(1, filterContainer.NumSlots))
                     {
-                        FilterPositionViewModel filter;
+                        FilterPositionViewModel positionViewModel;
                         if (filterDict.ContainsKey(i))
                         {
-                            var next = new FilterViewModel(filterDict[i], this, viewId);
-                            next.FilterContainerType = filterContainer.Type;
-                            filter = new FilterPositionViewModel(i, degree, next, this, filterContainer.Type, viewId);
-                            Filters.Add(next, filterContainers.Count <= 1);
+                            var filterViewModel = new FilterViewModel(filterDict[i], this, viewId);
+                            filterViewModel.FilterContainerType = filterContainer.Type;
+                            positionViewModel = new FilterPositionViewModel(i, degree, filterViewModel, this, filterContainer.Type, viewId);
+                            Filters.Add(filterViewModel, filterContainers.Count <= 1);
                         }
                         else
                         {
-                            filter = new FilterPositionViewModel(i, degree, this, filterContainer.Type, viewId);
+                            positionViewModel = new FilterPositionViewModel(i, degree, this, filterContainer.Type, viewId);
                         }
 
-                        FilterPositions.Add(filter);
+                        FilterPositions.Add(positionViewModel);
                         degree += step;
                     }
 
@@ -381,8 +380,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     && instrumentType != InstrumentType.MultiSkanFc
                     && instrumentType != InstrumentType.Fluoroskan)
                     {
-                        var b = new BlackFilterPositionViewModel(degree, this, filterContainer.Type, viewId);
-                        FilterPositions.Add(b);
+                        var black = new BlackFilterPositionViewModel(degree, this, filterContainer.Type, viewId);
+                        FilterPositions.Add(black);
                     }
                 }
 
@@ -773,24 +772,23 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 return;
             }
 
-            var likePositions = FilterPositions.All(p => p.Position != position || p.FilterContainerType != FilterContainers[containerIndex].Type);
+            var positionMissing = FilterPositions.All(p => p.Position != position || p.FilterContainerType != FilterContainers[containerIndex].Type);
             var containsPosition = FilterPositions.Any(p => p.Position == position && p.FilterContainerType == FilterContainers[containerIndex].Type && p.Filters.Any());
-            if (likePositions || containsPosition)
+            if (positionMissing || containsPosition)
             {
                 return;
             }
 
-            var wavelengthStep = _instrumentCapability.GetFilterDefaultBandwidth();
+            var defaultBandwidth = _instrumentCapability.GetFilterDefaultBandwidth();
             var defaultWavelength = _instrumentCapability.GetFilterDefaultWavelength();
             var filterTechnology = _instrumentCapability.GetDefaultFilterTechnology();
 
-            var defaultPosition = position;
             var defaultFilter = new Filter
             {
                 Id = Guid.NewGuid(),
                 Name = "New filter",
-                Bandwidth = wavelengthStep,
-                Position = defaultPosition,
+                Bandwidth = defaultBandwidth,
+                Position = position,
                 Wavelength = defaultWavelength,
                 InstallationDate = DateTime.Now.ToLocalTime()
             };
@@ -799,11 +797,11 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             var filter = new FilterViewModel(defaultFilter, this, ViewId, true);
             Filters.Add(filter, _filterContainers.Count <= 1);
 
-            FilterPositions.Single(p => p.Position == defaultPosition && p.FilterContainerType == FilterContainers[containerIndex].Type).Filters.Add(filter);
+            FilterPositions.Single(p => p.Position == position && p.FilterContainerType == FilterContainers[containerIndex].Type).Filters.Add(filter);
 
             ((RelayCommand)AddCommand).RaiseCanExecuteChanged();
             _addedFilter = filter;
-            var d = new DialogEventParamater
+            var dialogParameter = new DialogEventParamater
                     {
                         Title = InstrumentModule.AddNewFilter,
                         ViewId = ViewId,
@@ -813,7 +811,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                         SizeToContent = true
                     };
 
-            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(d);
+            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(dialogParameter);
         }
 
         internal virtual void AddFilterPair(int position, int containerIndex = 0)
@@ -891,7 +889,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
             ((RelayCommand)AddCommand).RaiseCanExecuteChanged();
             _addedFilterPair = filterPair;
-            var d = new DialogEventParamater
+            var dialogParameter = new DialogEventParamater
             {
                 Title = InstrumentModule.AddNewFilterPair,
                 ViewId = ViewId,
@@ -901,7 +899,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 SizeToContent = true
             };
 
-            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(d);
+            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(dialogParameter);
         }
 
         protected int GetDefaultPosition(int containerIndex = 0)
@@ -1115,15 +1113,15 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         {
             if (IsFilterPairs)
             {
-                var t = param != null ? Convert.ToInt32(param) : 0;
-                AddFilterPair(1, t);
+                var containerIndex = param != null ? Convert.ToInt32(param) : 0;
+                AddFilterPair(1, containerIndex);
             }
             else
             {
                 if (param != null && Convert.ToInt32(param) < _filterContainers.Count())
                 {
-                    var c = FilterContainers[param != null ? Convert.ToInt32(param) : 0];
-                    if (Filters.Count(x => x.FilterContainerType == c.Type)
+                    var container = FilterContainers[param != null ? Convert.ToInt32(param) : 0];
+                    if (Filters.Count(x => x.FilterContainerType == container.Type)
                         >= 8)
                     {
                         // maximum 8 filters are allowed.
@@ -1180,8 +1178,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
             if (param != null && _filterContainers != null && Convert.ToInt32(param) < FilterContainers.Count())
             {
-                var c = FilterContainers[param != null ? Convert.ToInt32(param) : 0];
-                return Filters.Count(x => x.FilterContainerType == c.Type) < c.NumSlots;
+                var container = FilterContainers[param != null ? Convert.ToInt32(param) : 0];
+                return Filters.Count(x => x.FilterContainerType == container.Type) < container.NumSlots;
             }
 
             return false;
@@ -1247,7 +1245,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 _editFilterPairCopy = new FilterPairViewModel(copy, this, ViewId);
             }
 
-            var d = new DialogEventParamater
+            var dialogParameter = new DialogEventParamater
             {
                 Title = InstrumentModule.EditFilterScalingFactor,
                 ViewId = ViewId,
@@ -1257,7 +1255,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 SizeToContent = true
             };
 
-            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(d);
+            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(dialogParameter);
         }
 
         private bool CanEditScalingFactor(object param)
@@ -1327,12 +1325,11 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         {
             if (IsFilterPairs)
             {
-                int t;
-                if (param != null && int.TryParse(param.ToString(), out t))
+                if (param != null && int.TryParse(param.ToString(), out _))
                 {
                     if (Convert.ToInt32(param) == 1 || OnlyLuminoFiltersVisible)
                     {
-                        return SelectedLuminoFilter != null && SelectedLuminoFilter.EmPosition < 7;
+                        return SelectedLuminoFilter != null && SelectedLuminoFilter.EmPosition < FilterPairViewModel.LUMINOFILTEREMPTYPOSITION;
                     }
                     else if (Convert.ToInt32(param) == 0)
                     {
@@ -1415,7 +1412,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             _editFilter = filter;
             var copy = filter.Filter.Copy(); // just to be on the save side, copy the filter
             _editFilterCopy = new FilterViewModel(copy, this, ViewId) { IsPositionReadOnly = IsPositionReadOnly };
-            var d = new DialogEventParamater
+            var dialogParameter = new DialogEventParamater
             {
                 Title = InstrumentModule.EditFilter,
                 ViewId = ViewId,
@@ -1425,7 +1422,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 SizeToContent = true,
             };
 
-            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(d);
+            _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(dialogParameter);
         }
 
         private bool CanEdit(object param)
@@ -1469,9 +1466,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         {
             if (ok == true)
             {
-                var list = FilterPositions.Single(p => p.Filters.Contains(_addedFilter));
-                list.Filters.Remove(_addedFilter);
-                var positionViewModel = FilterPositions.Single(p => p.Position == _addedFilter.Position && p.FilterContainerType == list.FilterContainerType);
+                var originalPositionViewModel = FilterPositions.Single(p => p.Filters.Contains(_addedFilter));
+                originalPositionViewModel.Filters.Remove(_addedFilter);
+                var positionViewModel = FilterPositions.Single(p => p.Position == _addedFilter.Position && p.FilterContainerType == originalPositionViewModel.FilterContainerType);
                 if (positionViewModel.Filters.Any())
                 {
                     Filters.Remove(_addedFilter);
@@ -1537,10 +1534,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     var positionViewModel = FilterPositions.Single(p => p.Position == editedFilter.Position && p.FilterContainerType == originalPositionViewModel.FilterContainerType);
                     if (positionViewModel.Filters.Any())
                     {
-                        var pos = positionViewModel.Filters.First();
-                        positionViewModel.Filters.Remove(pos);
-                        originalPositionViewModel.Filters.Add(pos);
-                        pos.Position = originalPositionViewModel.Position;
+                        var displacedFilter = positionViewModel.Filters.First();
+                        positionViewModel.Filters.Remove(displacedFilter);
+                        originalPositionViewModel.Filters.Add(displacedFilter);
+                        displacedFilter.Position = originalPositionViewModel.Position;
                     }
 
                     positionViewModel.Filters.Add(_editFilterCopy);

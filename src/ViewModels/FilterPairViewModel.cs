@@ -21,7 +21,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         /// <summary>
         /// Luminoscan Filter position empty value
         /// </summary>
-        private const int LUMINOFILTEREMPTYPOSITION = 7;
+        internal const int LUMINOFILTEREMPTYPOSITION = 7;
 
         /// <summary>
         /// Key used to request only the scaling factor errors
@@ -210,7 +210,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 {
                     return;
                 }
-                FilterPair.ScalingFactorNormal = Convert.ToDecimal(value);
+                FilterPair.ScalingFactorNormal = value;
                 OnPropertyChanged();
                 NotifyErrorChanged();
             }
@@ -229,7 +229,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 {
                     return;
                 }
-                FilterPair.ScalingFactorSmall = Convert.ToDecimal(value);
+                FilterPair.ScalingFactorSmall = value;
                 OnPropertyChanged();
                 NotifyErrorChanged();
             }
@@ -343,9 +343,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         protected IEnumerable<string> GetErrorsList(string propertyName)
         {
             List<string> errors = new List<string>();
-            bool hasScalingFactorErrors = !string.IsNullOrEmpty(propertyName) && propertyName.Equals(SCALINGFACTOR_HASERRORS, StringComparison.InvariantCultureIgnoreCase);
+            bool scalingFactorErrorsOnly = !string.IsNullOrEmpty(propertyName) && propertyName.Equals(SCALINGFACTOR_HASERRORS, StringComparison.InvariantCultureIgnoreCase);
             //validate positions
-            if (!hasScalingFactorErrors)
+            if (!scalingFactorErrorsOnly)
             {
                 if (string.IsNullOrEmpty(propertyName) ||
                     propertyName == PropertyHelper.GetPropertyName(() => ExPosition) ||
@@ -479,11 +479,11 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             }
 
             // Validate Scaling Factor
-            if (hasScalingFactorErrors || string.IsNullOrEmpty(propertyName) ||
+            if (scalingFactorErrorsOnly || string.IsNullOrEmpty(propertyName) ||
             propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorNormal) ||
             propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorSmall))
             {
-                if (hasScalingFactorErrors || string.IsNullOrEmpty(propertyName) || propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorNormal))
+                if (scalingFactorErrorsOnly || string.IsNullOrEmpty(propertyName) || propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorNormal))
                 {
                     if (ScalingFactorNormal < FilterContainer.AllowedScalingFactorRange.Min)
                     {
@@ -501,7 +501,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 
                 if (FilterContainerType == FilterContainerType.Excitation)
                 {
-                    if (hasScalingFactorErrors || string.IsNullOrEmpty(propertyName) || propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorSmall))
+                    if (scalingFactorErrorsOnly || string.IsNullOrEmpty(propertyName) || propertyName == PropertyHelper.GetPropertyName(() => ScalingFactorSmall))
                     {
                         if (ScalingFactorSmall < FilterContainer.AllowedScalingFactorRange.Min)
                         {

@@ -101,8 +101,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
     /// <value>The gear angle for this position in the filter wheel.</value>
     public int Angle
     {
-      get { return base.Get<int>("Angle"); }
-      private set { base.Set<int>(value, "Angle"); }
+      get { return Get<int>(); }
+      private set { Set(value); }
     }
 
     /// <summary>
@@ -111,8 +111,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
     /// <value>The filter wheel position number.</value>
     public int Position
     {
-      get { return base.Get<int>("Position"); }
-      private set { base.Set<int>(value, "Position"); }
+      get { return Get<int>(); }
+      private set { Set(value); }
     }
 
     /// <summary>
@@ -128,36 +128,36 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
     /// </summary>
     public IList<FilterViewModel> Filters
     {
-      get { return base.Get<ObservableCollection<FilterViewModel>>("Filters"); }
+      get { return Get<ObservableCollection<FilterViewModel>>(); }
       private set
       {
         ObservableCollection<FilterViewModel> filters = this.Filters as ObservableCollection<FilterViewModel>;
         if (filters != null)
         {
-          filters.CollectionChanged -= new NotifyCollectionChangedEventHandler(Filters_CollectionChanged);
+          filters.CollectionChanged -= Filters_CollectionChanged;
         }
 
         filters = value != null ? value.ToObservable() : new ObservableCollection<FilterViewModel>();
-        base.Set(filters, "Filters");
-        filters.CollectionChanged += new NotifyCollectionChangedEventHandler(Filters_CollectionChanged);
+        Set(filters);
+        filters.CollectionChanged += Filters_CollectionChanged;
         AddFilterCommand.RaiseCanExecuteChanged();
       }
     }
 
     public IList<FilterPairViewModel> FilterPairs
     {
-      get { return base.Get<ObservableCollection<FilterPairViewModel>>("FilterPairs"); }
+      get { return Get<ObservableCollection<FilterPairViewModel>>(); }
       private set
       {
-        ObservableCollection<FilterPairViewModel> filters = this.FilterPairs as ObservableCollection<FilterPairViewModel>;
-        if (filters != null)
+        ObservableCollection<FilterPairViewModel> filterPairs = this.FilterPairs as ObservableCollection<FilterPairViewModel>;
+        if (filterPairs != null)
         {
-          filters.CollectionChanged -= new NotifyCollectionChangedEventHandler(Filters_CollectionChanged);
+          filterPairs.CollectionChanged -= Filters_CollectionChanged;
         }
 
-        filters = value != null ? value.ToObservable() : new ObservableCollection<FilterPairViewModel>();
-        base.Set(filters, "FilterPairs");
-        filters.CollectionChanged += new NotifyCollectionChangedEventHandler(Filters_CollectionChanged);
+        filterPairs = value != null ? value.ToObservable() : new ObservableCollection<FilterPairViewModel>();
+        Set(filterPairs);
+        filterPairs.CollectionChanged += Filters_CollectionChanged;
         AddFilterCommand.RaiseCanExecuteChanged();
       }
     }
@@ -167,15 +167,15 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
     /// </summary>
     public RelayCommand AddFilterCommand
     {
-      get { return base.Get<RelayCommand>("AddFilterCommand"); }
-      private set { base.Set<RelayCommand>(value, "AddFilterCommand"); }
+      get { return Get<RelayCommand>(); }
+      private set { Set(value); }
     }
 
 
     public FilterContainerType FilterContainerType
     {
-      get { return base.Get<FilterContainerType>("FilterContainerType"); }
-      private set { base.Set(value, "FilterContainerType"); }
+      get { return Get<FilterContainerType>(); }
+      private set { Set(value); }
     }
 
     public virtual void DragOver(IDropInfo dropInfo)
@@ -292,7 +292,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         {
           if (Filters != null)
           {
-            ((INotifyCollectionChanged)Filters).CollectionChanged -= new NotifyCollectionChangedEventHandler(this.Filters_CollectionChanged);
+            ((INotifyCollectionChanged)Filters).CollectionChanged -= Filters_CollectionChanged;
           }
         }
       }

@@ -235,19 +235,19 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 return;
             }
 
-            var filterVm2 = _wizardViewModel.FilterPair;
+            var filterPairVm = _wizardViewModel.FilterPair;
             FilterPairToValidate = _wizardViewModel.FilterPair.FilterPair;
-            filterVm2.IsNew = false;
-            if (filterVm2.ExPosition != 0)
+            filterPairVm.IsNew = false;
+            if (filterPairVm.ExPosition != 0)
             {
-                FilterPairs.Add(filterVm2);
+                FilterPairs.Add(filterPairVm);
                 FilterPairs = new RangeHandlingObservableCollection<FilterPairViewModel>(FilterPairs.OrderBy(x => x.ExPosition).ThenBy(x => x.EmPosition).ToList());
                 var newExFilter = new Filter
                                       {
                                           Id = Guid.NewGuid(),
-                                          Position = filterVm2.ExPosition,
-                                          Wavelength = filterVm2.ExWavelength,
-                                          InstallationDate = filterVm2.InstallationDate
+                                          Position = filterPairVm.ExPosition,
+                                          Wavelength = filterPairVm.ExWavelength,
+                                          InstallationDate = filterPairVm.InstallationDate
                                       };
                 var exFilter = new FilterViewModel(newExFilter, _wizardViewModel.BusinessObject, Guid.Empty, true)
                                {
@@ -257,21 +257,21 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 if (!Filters.Any(x => x.Position == newExFilter.Position && x.FilterContainerType == FilterContainerType.EX))
                 {
                     Filters.Add(exFilter, FiltersList.Count <= 1);
-                    FilterPositions.Single(p => p.Position == filterVm2.ExPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EX).First().Type).Filters.Add(exFilter);
+                    FilterPositions.Single(p => p.Position == filterPairVm.ExPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EX).First().Type).Filters.Add(exFilter);
                 }
                 FilterContainers.Where(x => x.Type == FilterContainerType.EX).First().Filters.Add(exFilter.Filter);
             }
             else
             {
-                LuminoFilters.Add(filterVm2);
+                LuminoFilters.Add(filterPairVm);
             }
             
             var newEmFilter = new Filter
             {
                 Id = Guid.NewGuid(),
-                Position = filterVm2.EmPosition,
-                Wavelength = filterVm2.EmWavelength,
-                InstallationDate = filterVm2.InstallationDate
+                Position = filterPairVm.EmPosition,
+                Wavelength = filterPairVm.EmWavelength,
+                InstallationDate = filterPairVm.InstallationDate
             };
             var emFilter = new FilterViewModel(newEmFilter, _wizardViewModel.BusinessObject, Guid.Empty, true)
             {
@@ -281,9 +281,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             if (!Filters.Any(x => x.Position == newEmFilter.Position && x.FilterContainerType == FilterContainerType.EM))
             {
                 Filters.Add(emFilter, FiltersList.Count <= 1);
-                FilterPositions.Single(p => p.Position == filterVm2.EmPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EM).First().Type).Filters.Add(emFilter);
+                FilterPositions.Single(p => p.Position == filterPairVm.EmPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EM).First().Type).Filters.Add(emFilter);
             }
-            FilterPairContainer.FilterPairs.Add(filterVm2.FilterPair);
+            FilterPairContainer.FilterPairs.Add(filterPairVm.FilterPair);
             FilterContainers.Where(x => x.Type == FilterContainerType.EM).First().Filters.Add(emFilter.Filter);
             if (FiltersList.Count > 1)
             {
@@ -321,15 +321,15 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 return;
             }
 
-            var filterVm2 = FilterPairs.Single(x => x.ExPosition == _wizardViewModel.FilterPair.ExPosition && x.EmPosition == _wizardViewModel.FilterPair.EmPosition);
-            FilterPairs.Remove(filterVm2);
+            var filterPairVm = FilterPairs.Single(x => x.ExPosition == _wizardViewModel.FilterPair.ExPosition && x.EmPosition == _wizardViewModel.FilterPair.EmPosition);
+            FilterPairs.Remove(filterPairVm);
             var exFilter = Filters.Where(x => x.FilterContainerType == FilterContainerType.EX && x.Filter.Position == _wizardViewModel.FilterPair.ExPosition).First();
             var emFilter = Filters.Where(x => x.FilterContainerType == FilterContainerType.EM && x.Filter.Position == _wizardViewModel.FilterPair.EmPosition).First();
             FilterContainers.Where(x => x.Type == FilterContainerType.EX).First().Filters.Remove(exFilter.Filter);
             FilterContainers.Where(x => x.Type == FilterContainerType.EM).First().Filters.Remove(emFilter.Filter);
-            FilterPairContainer.FilterPairs.Remove(filterVm2.FilterPair);                       
-            FilterPositions.Single(p => p.Position == filterVm2.ExPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EX).First().Type).Filters.Remove(exFilter);
-            FilterPositions.Single(p => p.Position == filterVm2.EmPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EM).First().Type).Filters.Remove(emFilter);
+            FilterPairContainer.FilterPairs.Remove(filterPairVm.FilterPair);                       
+            FilterPositions.Single(p => p.Position == filterPairVm.ExPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EX).First().Type).Filters.Remove(exFilter);
+            FilterPositions.Single(p => p.Position == filterPairVm.EmPosition && p.FilterContainerType == FilterContainers.Where(x => x.Type == FilterContainerType.EM).First().Type).Filters.Remove(emFilter);
             Filters.Remove(exFilter);
             Filters.Remove(emFilter);
             if (FiltersList.Count > 1)

@@ -63,10 +63,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             ViewableInstruments = new ObservableCollection<InstrumentModel>();
 
             DeleteCommand = new RelayCommand(instrument => DeleteInstrument((InstrumentModel)instrument), CanDeleteInstrument);
-            EditCommand = new RelayCommand(i =>
+            EditCommand = new RelayCommand(instrument =>
             {
-                SelectedInstrumentModel = (InstrumentModel)i;
-                CreateSetupViewModel((InstrumentModel)i);
+                SelectedInstrumentModel = (InstrumentModel)instrument;
+                CreateSetupViewModel((InstrumentModel)instrument);
             });
 
             RenameInstrumentCommand = new RelayCommand(instrument => RenameInstrument((InstrumentModel)instrument));
@@ -110,10 +110,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 {
                     Instruments.Clear();
                     InstrumentComment = string.Empty;
-                    foreach (var i in e.Result)
+                    foreach (var instrument in e.Result)
                     {
-                        Instruments.Add(i);
-                        InstrumentComment += i.Name;
+                        Instruments.Add(instrument);
+                        InstrumentComment += instrument.Name;
                     }
 
                     UpdateViewableInstrumentList();
@@ -145,14 +145,14 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     {
                         Instruments.Remove(Instruments.Single(i => i.SerialNumber == e.Result));
 
-                        InstrumentModel instrumendModel = ViewableInstruments.Single(i => i.Instrument.SerialNumber == e.Result);
-                        instrumendModel.PropertyChanged -= InstrumentModel_PropertyChanged;
-                        ViewableInstruments.Remove(instrumendModel);
+                        InstrumentModel instrumentModel = ViewableInstruments.Single(i => i.Instrument.SerialNumber == e.Result);
+                        instrumentModel.PropertyChanged -= InstrumentModel_PropertyChanged;
+                        ViewableInstruments.Remove(instrumentModel);
 
                         IsDeleteExecuting = false;
                         OnPropertyChanged(() => IsDeleteExecuting);
 
-                        if (instrumendModel.IsDefault)
+                        if (instrumentModel.IsDefault)
                         {
                             _settingsFacade.GetCurrentUserDefaultInstrument();
                         }
@@ -387,10 +387,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 return;
             }
 
-            var instrument1 = Instruments.FirstOrDefault(inst => inst.SerialNumber == instrumentModel.Instrument.SerialNumber);
+            var instrument = Instruments.FirstOrDefault(inst => inst.SerialNumber == instrumentModel.Instrument.SerialNumber);
             IsDeleteExecuting = true;
             OnPropertyChanged(() => IsDeleteExecuting);
-            _facade.RemoveInstrument(instrument1.SerialNumber);            
+            _facade.RemoveInstrument(instrument.SerialNumber);            
         }
 
         public bool CanDeleteInstrument(object param)
@@ -550,9 +550,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         {
         }
 
-        private void CreateSetupViewModel(InstrumentModel insturmentModel)
+        private void CreateSetupViewModel(InstrumentModel instrumentModel)
         {
-            var vm = new InstrumentSetupViewModel(_eventAggregator, this._facade, _settingsFacade, insturmentModel, this, ViewId, this._auth);
+            var vm = new InstrumentSetupViewModel(_eventAggregator, this._facade, _settingsFacade, instrumentModel, this, ViewId, this._auth);
 
             DialogEventParamater param = new DialogEventParamater()
             {
@@ -567,7 +567,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                 CanClose = vm.CanCloseSetupWindow
             };
 
-            if (insturmentModel.Instrument.InstrumentModules.Where(x => x.FilterContainers.Count() > 1).FirstOrDefault() != null)
+            if (instrumentModel.Instrument.InstrumentModules.Where(x => x.FilterContainers.Count() > 1).FirstOrDefault() != null)
             {
                 param.WindowSize = new Size(1000, 615);
             }
@@ -575,11 +575,11 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             _eventAggregator.GetEvent<OpenModalDialogEvent>().Publish(param);
         }
 
-        private void ShowCommunicationWindow(InstrumentModel instrument)
+        private void ShowCommunicationWindow(InstrumentModel instrumentModel)
         {
-            if (instrument.Connected)
+            if (instrumentModel.Connected)
             {
-                this._eventAggregator.GetEvent<OpenInstrumentCommandWindow>().Publish(instrument.Instrument.SerialNumber);
+                this._eventAggregator.GetEvent<OpenInstrumentCommandWindow>().Publish(instrumentModel.Instrument.SerialNumber);
             }
         }
 

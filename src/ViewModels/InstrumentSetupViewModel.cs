@@ -181,7 +181,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
             this.RunReportCmd = new RelayCommand((_) => this.RunReport());
             this.SaveAsCmd = new RelayCommand((_) => this.SaveAs());
             this.ApplyFiltersCmd = new RelayCommand(this.ApplyFilterContainer);
-            this.ApplyScalingFactoryCmd = new RelayCommand((_) => this.ApplyScalingFactorLumiSens());
+            this.ApplyScalingFactorCmd = new RelayCommand((_) => this.ApplyScalingFactorLumiSens());
             this.WaitIndicatorText = string.Empty;
             this._updateFilterPairToInstrument = true;
 
@@ -303,7 +303,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         /// <summary>
         /// Gets the apply scaling factor lumi sens command.
         /// </summary>
-        public RelayCommand ApplyScalingFactoryCmd { get; private set; }
+        public RelayCommand ApplyScalingFactorCmd { get; private set; }
         #endregion
 
         #region Public Methods and Operators
@@ -487,7 +487,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     {
                         Mode = SetupParameters.SetupModelGeneral.PowerSaveMode,
                         UiDelay =
-                            (uint)Convert.ToUInt16(SetupParameters.
+                            Convert.ToUInt16(SetupParameters.
                                 SetupModelGeneral.PowerDelay)
                     };
 
@@ -559,9 +559,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                     this._facade.ExecuteInstrumentProcedure(serial, this.GetFilterPairsProcedure());
                     break;
                 case InstrumentAsyncProcedures.FilterPositionStepperUpdate:
-                    var stepperNumber = this._requestedStepperNumber;
-                    var position = this._requestedStepperPosition;
-                    this._facade.ExecuteInstrumentProcedure(serial, new PositionStepperProcedure(stepperNumber, position));
+                    this._facade.ExecuteInstrumentProcedure(serial, new PositionStepperProcedure(this._requestedStepperNumber, this._requestedStepperPosition));
                     break;
                 default:
                     throw new NotImplementedException(
@@ -620,15 +618,14 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
         /// </summary>
         internal bool CanCloseSetupWindow()
         {
-            var oldComparer = new FilterContainerFilterEqualityComparer();
-            var newComparer = new FilterPairContainerFilterPairEqualityComparer();
+            var filterContainerComparer = new FilterContainerFilterEqualityComparer();
             var retValue = true;
 
             if (!this._instrumentModel.HasFilterPairs)
             {
                 if (SetupParameters.Instance.IsDirty
                     || (this._instrumentModel.FilterContainers.Count > 0 && this._instrumentModel.FilterContainers != null
-                        && this.FilterContainerVM != null && !oldComparer.Equals(this._instrumentModel.FilterContainers, this.FilterContainerVM.FilterContainers)))
+                        && this.FilterContainerVM != null && !filterContainerComparer.Equals(this._instrumentModel.FilterContainers, this.FilterContainerVM.FilterContainers)))
                 {
                     var messageBoxResult = ValidationHelper.ShowMessageBoxQuestion(
                         InstrumentModule.Resources.InstrumentModule.ApplyChangesMsgBoxText, 
@@ -1271,9 +1268,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
                    
                     if (e.Procedure == InstrumentAsyncProcedures.UpdateFilterPairs)
                         {
-                            Instrument ins = this._facade.GetInstrument(e.SerialNumber).Result;
+                            Instrument instrument = this._facade.GetInstrument(e.SerialNumber).Result;
 
-                            this.FilterContainerVM.UpdateFilterPairContainers(ins.InstrumentModules.First(x => x.FilterPairContainers.Count > 0).
+                            this.FilterContainerVM.UpdateFilterPairContainers(instrument.InstrumentModules.First(x => x.FilterPairContainers.Count > 0).
                               FilterPairContainers.First());
                         }
                     

@@ -109,8 +109,7 @@ namespace Brimerel.MIP.UI.InstrumentModule
 
         public IEnumerable<UserControl> DoPreload()
         {
-            var views = new List<UserControl>();
-            return views;
+            return new List<UserControl>();
         }
 
         /// <summary>
@@ -137,8 +136,8 @@ namespace Brimerel.MIP.UI.InstrumentModule
                 {
                     _closing = false;
                     _instrumentFacade.InstrumentInfoUpdate -= _instrumentFacade_InstrumentInfoUpdate;
-                    var instrumentInfo = await _instrumentFacade.GetInstrument(e.Instrument.SerialNumber);
-                    if (!instrumentInfo.IsSimulator)
+                    var instrument = await _instrumentFacade.GetInstrument(e.Instrument.SerialNumber);
+                    if (!instrument.IsSimulator)
                     {
                         DispatcherHelper.Execute(() =>
                         {
@@ -201,9 +200,9 @@ namespace Brimerel.MIP.UI.InstrumentModule
 
                     if (dialogEventParamater.WindowSize != Size.Empty && !dialogEventParamater.SizeToContent)
                     {
-                        Size canvasSize = (Size)dialogEventParamater.WindowSize;
-                        dialog.Width = canvasSize.Width > 0 ? canvasSize.Width : dialog.Width;
-                        dialog.Height = canvasSize.Height > 0 ? canvasSize.Height : dialog.Height;
+                        Size windowSize = dialogEventParamater.WindowSize;
+                        dialog.Width = windowSize.Width > 0 ? windowSize.Width : dialog.Width;
+                        dialog.Height = windowSize.Height > 0 ? windowSize.Height : dialog.Height;
                     }
                     else if (dialogEventParamater.SizeToContent)
                     {
@@ -215,7 +214,7 @@ namespace Brimerel.MIP.UI.InstrumentModule
 
                     if (dialogEventParamater.MinSize != Size.Empty && !dialogEventParamater.SizeToContent)
                     {
-                        Size minSize = (Size)dialogEventParamater.MinSize;
+                        Size minSize = dialogEventParamater.MinSize;
                         dialog.MinWidth = minSize.Width > 0 ? minSize.Width : dialog.MinWidth;
                         dialog.MinHeight = minSize.Height > 0 ? minSize.Height : dialog.MinHeight;
                     }

@@ -13,26 +13,26 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 	{
 		public static readonly DependencyProperty WizardVMProperty = DependencyProperty.Register("WizardVM", typeof(IWizardViewModel), typeof(SetupWizardView));
 		private static List<CompleteStep<InstrumentSetupViewModel>> _stepList;
-		private WizardViewModel<InstrumentSetupViewModel> _wizModel;
+		private WizardViewModel<InstrumentSetupViewModel> _wizardViewModel;
 		private InstrumentSetupViewModel _vm;
 		private Window _dialogWindow;
 
-		public SetupWizardViewModel(InstrumentSetupViewModel vm, Window oWindow, bool calibrateWizard)
+		public SetupWizardViewModel(InstrumentSetupViewModel vm, Window dialogWindow, bool calibrateWizard)
 			: base(System.Guid.Empty)
 		{
 			_vm = vm;
 			this.CancelCmd = new RelayCommand(_ => Cancel());
-			_dialogWindow = oWindow;
+			_dialogWindow = dialogWindow;
 
 			//setup the wizard viewmodels
 			this._vm.CanCancel = true;
 			this._vm.CanFinish = false;
 
-			_wizModel = new WizardViewModel<InstrumentSetupViewModel>(this._vm);
+			_wizardViewModel = new WizardViewModel<InstrumentSetupViewModel>(this._vm);
 
 			//give the wizard the steps.
-			_wizModel.ProvideSteps(CreateSteps(vm, calibrateWizard));
-			WizardVM = _wizModel;
+			_wizardViewModel.ProvideSteps(CreateSteps(vm, calibrateWizard));
+			WizardVM = _wizardViewModel;
 		}
 
 		public RelayCommand CancelCmd { get; private set; }
@@ -77,31 +77,31 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 			this.Close();
 		}
 
-		private static List<CompleteStep<InstrumentSetupViewModel>> CreateSteps(InstrumentSetupViewModel viewModel, bool calibWizard)
+		private static List<CompleteStep<InstrumentSetupViewModel>> CreateSteps(InstrumentSetupViewModel viewModel, bool calibrateWizard)
 		{
-			if (calibWizard)
+			if (calibrateWizard)
 			{
-				CalibrateInstructionsViewModel instruct1vm = new CalibrateInstructionsViewModel(viewModel);
-				Wizard.StartCalibrationViewModel starvm = new Wizard.StartCalibrationViewModel(viewModel);
-				Wizard.CalibrationResultViewModel stepscanvm = new Wizard.CalibrationResultViewModel(viewModel);
+				CalibrateInstructionsViewModel calibrateInstructionsViewModel = new CalibrateInstructionsViewModel(viewModel);
+				Wizard.StartCalibrationViewModel startCalibrationViewModel = new Wizard.StartCalibrationViewModel(viewModel);
+				Wizard.CalibrationResultViewModel calibrationResultViewModel = new Wizard.CalibrationResultViewModel(viewModel);
 				_stepList = new List<CompleteStep<InstrumentSetupViewModel>>
 				{
-					new CompleteStep<InstrumentSetupViewModel> { ViewModel = instruct1vm, ViewType = typeof(CalibrateInstructionView), Visited = true }
-					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = starvm, ViewType = typeof(StartCalibrationView), Visited = false }
-					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = stepscanvm, ViewType = typeof(CalibrationResultView) }
+					new CompleteStep<InstrumentSetupViewModel> { ViewModel = calibrateInstructionsViewModel, ViewType = typeof(CalibrateInstructionView), Visited = true }
+					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = startCalibrationViewModel, ViewType = typeof(StartCalibrationView), Visited = false }
+					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = calibrationResultViewModel, ViewType = typeof(CalibrationResultView) }
 				};
 			}
 			else
 			{
-				var instructvm = new AlignInstructionsViewModel(viewModel);
-				var scanvm = new AlignSelectPlateViewModel(viewModel);
-				var anotherscanvm = new AlignResultViewModel(viewModel);
+				var alignInstructionsViewModel = new AlignInstructionsViewModel(viewModel);
+				var alignSelectPlateViewModel = new AlignSelectPlateViewModel(viewModel);
+				var alignResultViewModel = new AlignResultViewModel(viewModel);
 
 				_stepList = new List<CompleteStep<InstrumentSetupViewModel>>
 				{
-					new CompleteStep<InstrumentSetupViewModel> { ViewModel = instructvm, ViewType = typeof(AlignInstructionView), Visited = true }
-					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = scanvm, ViewType = typeof(AlignSelectPlateView), Visited = false }
-					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = anotherscanvm, ViewType = typeof(AlignResultView) }
+					new CompleteStep<InstrumentSetupViewModel> { ViewModel = alignInstructionsViewModel, ViewType = typeof(AlignInstructionView), Visited = true }
+					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = alignSelectPlateViewModel, ViewType = typeof(AlignSelectPlateView), Visited = false }
+					, new CompleteStep<InstrumentSetupViewModel> { ViewModel = alignResultViewModel, ViewType = typeof(AlignResultView) }
 				};
 			}
 			return _stepList;

@@ -21,7 +21,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 		private Instrument _instrument;
 		private IEventAggregator _eventAggregator;
 		private bool _errorOccuredOrAborted;
-		private IList<uint> _dispensers;
+		private IList<uint> _selectedDispensers;
 
 		public WashViewModel(Action<bool> acceptActionCallback, IInstrumentFacade facade, Instrument instrument, IEventAggregator eventAggregator)
 			: base(acceptActionCallback, Guid.NewGuid())
@@ -189,7 +189,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 							Dictionary<UInt32, UInt32> syringeSizes = new Dictionary<uint, uint>();
 							foreach (IDispenserParameters parameter in _instrument.GetDispenserParameters())
 							{
-								foreach (UInt32 dispenser in _dispensers.Where(dispenser => dispenser == parameter.Dispenser))
+								foreach (UInt32 dispenser in _selectedDispensers.Where(dispenser => dispenser == parameter.Dispenser))
 								{
 									syringeSizes.Add(dispenser, parameter.SyringeSize);
 								}
@@ -202,7 +202,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 						else
 						{
 							ExecutionText = ReaderCommonModule.WashingText;
-							_dispensers.Clear();
+							_selectedDispensers.Clear();
 							IsOperating = false;
 							OperationButtonHeader = Header;
 						}
@@ -225,13 +225,13 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels
 			else
 			{
 				//get the dispensers
-				_dispensers = Dispensers.Where(dispenser => dispenser.IsSelected).Select(dispenser => dispenser.Dispenser).ToList();
-				if (_dispensers.Any())
+				_selectedDispensers = Dispensers.Where(dispenser => dispenser.IsSelected).Select(dispenser => dispenser.Dispenser).ToList();
+				if (_selectedDispensers.Any())
 				{
 					_errorOccuredOrAborted = false;
 					UInt32 soakTime = IsSoaking ? SoakTime : 0;
 
-					WashProcedure procedure = new WashProcedure(_dispensers, WashCycle, soakTime, InstrumentAsyncProcedures.Wash);
+					WashProcedure procedure = new WashProcedure(_selectedDispensers, WashCycle, soakTime, InstrumentAsyncProcedures.Wash);
 					_facade.ExecuteInstrumentProcedure(_instrument.SerialNumber, procedure);
 				}
 

@@ -48,10 +48,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.ViewModels.Wizard
             bool isValid = false;
             if ((null != this._vm) && (null != this._vm.SetupParameters))
             {
-                var tempId = _vm.SetupParameters.SetupModelLumino.TempLumiSerial;
-                if (!string.IsNullOrEmpty(tempId) && (!string.IsNullOrEmpty(tempId.Trim())))
+                var tempSerial = _vm.SetupParameters.SetupModelLumino.TempLumiSerial;
+                if (!string.IsNullOrEmpty(tempSerial) && (!string.IsNullOrEmpty(tempSerial.Trim())))
                 {
-                    isValid = (!tempId.Trim().Equals("00000000"));
+                    isValid = (!tempSerial.Trim().Equals("00000000"));
                 }
             }
             return isValid;

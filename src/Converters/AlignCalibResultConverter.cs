@@ -26,8 +26,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.Converters
         /// <returns>String representation of an align calibration result, the in-progress text if argument is not an AliCaliResult</returns>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            switch ((AliCaliResult)(
-                (value is AliCaliResult) ? (AliCaliResult)value : AliCaliResult.InProgress))
+            switch (
+                (value is AliCaliResult) ? (AliCaliResult)value : AliCaliResult.InProgress)
             {
                 case AliCaliResult.Failed:
                     return InstrumentModule.CalibrationFailed;

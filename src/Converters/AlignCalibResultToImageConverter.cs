@@ -25,8 +25,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.Converters
         /// <returns>Image of an align calibration result, null if the calibration is in progress</returns>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            switch ((AliCaliResult)(
-                (value is AliCaliResult) ? (AliCaliResult)value : AliCaliResult.InProgress))
+            switch (
+                (value is AliCaliResult) ? (AliCaliResult)value : AliCaliResult.InProgress)
             {
                 case AliCaliResult.Failed:
                     return new BitmapImage(new Uri("pack://application:,,,/App.WpfUI.Common;component/Resources/Icons/32x32/Delete_32.png"));

@@ -21,14 +21,14 @@ namespace Brimerel.MIP.UI.InstrumentModule.Converters
         /// <returns>bool that shows if the tab shall be visible.</returns>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            short param = parameter is Int16 ? (Int16)parameter : default(short);
+            short tabIndex = parameter is Int16 ? (Int16)parameter : default(short);
             InstrumentSetupViewModel viewModel = value as InstrumentSetupViewModel;
             if (viewModel == null)
             {
                 return false;
             }
 
-            switch (param)
+            switch (tabIndex)
             {
                 case 0: // General settings
                     if (viewModel.SetupParameters.SetupModelGeneral.HasGeneral)

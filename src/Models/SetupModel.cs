@@ -344,7 +344,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
                                                     IEnumerable<IDispenserParameters> parameters)
         {
             SetupModelReport.HasReportSelectionList = true;
-            IList<SetupDispenserParameters> setupDispenserParameterses= new List<SetupDispenserParameters>();
+            IList<SetupDispenserParameters> setupDispenserParametersList= new List<SetupDispenserParameters>();
 
             if (parameters != null && parameters.Any())
             {
@@ -393,23 +393,22 @@ namespace Brimerel.MIP.UI.InstrumentModule.Models
 
                     setupDispenserParameters.PullBackVolume = pullBackVolumeSource.FirstOrDefault(v => v.ValueUInt == parameter.PullBackVolume) ?? pullBackVolumeSource.First();
                    
-                     setupDispenserParameterses.Add(setupDispenserParameters);
+                     setupDispenserParametersList.Add(setupDispenserParameters);
                 }
 
-                SetupModelDispenser.DispenserParameters = new ObservableCollection<SetupDispenserParameters>(setupDispenserParameterses.OrderBy(i => i.Dispenser));
+                SetupModelDispenser.DispenserParameters = new ObservableCollection<SetupDispenserParameters>(setupDispenserParametersList.OrderBy(i => i.Dispenser));
 
-                var primeTipSizeSource = SetupModelDispenser.GetPrimeTipVolumes();
-                SetupModelDispenser.PrimeTipVolumeSource = primeTipSizeSource;
+                var primeTipVolumeSource = SetupModelDispenser.GetPrimeTipVolumes();
+                SetupModelDispenser.PrimeTipVolumeSource = primeTipVolumeSource;
 
                 var primeTipValue = instrumentModel.Instrument.AutoPrimeSetting;
 
-                SetupModelDispenser.PrimeTipVolume = primeTipSizeSource.First(o => (AutoPrimeVolume)o.Value == primeTipValue);
+                SetupModelDispenser.PrimeTipVolume = primeTipVolumeSource.First(o => (AutoPrimeVolume)o.Value == primeTipValue);
 
                 SetupModelDispenser.OrigDispenserParameters =new List<SetupDispenserParameters>();
                 foreach (var parameter in SetupModelDispenser.DispenserParameters)
                 {
-                    var parameters1 = (SetupDispenserParameters)parameter.Clone();
-                    SetupModelDispenser.OrigDispenserParameters.Add(parameters1);
+                    SetupModelDispenser.OrigDispenserParameters.Add((SetupDispenserParameters)parameter.Clone());
                 }
             }
 

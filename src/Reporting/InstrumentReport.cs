@@ -39,10 +39,10 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting
             {
                 _reports.Add(ReportType.ReportSelection);
                 foreach (
-                    var o in
+                    var reportGroup in
                         _vm.SetupParameters.SetupModelReport.SelectedReportOptions.OfType<ReportGroup>()
                             .OrderBy(o => o.Id))
-                    _reports.Add(o.Id);
+                    _reports.Add(reportGroup.Id);
             }
         }
 

@@ -36,7 +36,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.UserControls
         public static readonly DependencyProperty FilterContainerIndexProperty = DependencyProperty.Register(
             "FilterContainerIndex",
             typeof(int), typeof(FiltersWheelControl),
-            new FrameworkPropertyMetadata((PropertyChangedCallback) null));
+            new FrameworkPropertyMetadata(null));
 
         private const double DefaultScale = 1;
         private const double DefaultContainerWidth = 200;
@@ -112,9 +112,9 @@ namespace Brimerel.MIP.UI.InstrumentModule.UserControls
             var width = FilterContainerViewBox.ActualWidth;
             var height = FilterContainerViewBox.ActualHeight;
 
-            var container = width < height ? width : height;
+            var smallestValue = width < height ? width : height;
 
-            Scale = container / DefaultContainerWidth;
+            Scale = smallestValue / DefaultContainerWidth;
 
             ContainerWidth = DefaultContainerWidth * Scale;
             Radius = DefaultRadius * Scale;

@@ -15,7 +15,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Views
         public InstrumentView(InstrumentsViewModel viewModel)
         {
             DataContext = viewModel;
-            (DataContext as InstrumentsViewModel).Confirm = (msg, capt) => DXMessageBox.Show(msg, capt, MessageBoxButton.YesNo) == MessageBoxResult.Yes; 
+            viewModel.Confirm = (msg, capt) => DXMessageBox.Show(msg, capt, MessageBoxButton.YesNo) == MessageBoxResult.Yes; 
             InitializeComponent();
         }
     }

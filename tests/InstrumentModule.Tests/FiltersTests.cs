@@ -1,4 +1,4 @@
-// Tests of the Filters tab's view models (jobs 12 and 13): filters, filter pairs and luminometric filters over the
+// Tests of the Filters tab's view models: filters, filter pairs and luminometric filters over the
 // simulated instrument service. Under Mono FilterContainerWizardViewModel cannot load (its field `DialogWindow _dialog`
 // is a WPF Window), so neither it, nor the wizard view models, nor SetupModel.InitializeDevice (which names it) can run
 // here; the tests build the plain FilterContainerViewModel with the arguments InitializeDevice passes (for the Varioskan

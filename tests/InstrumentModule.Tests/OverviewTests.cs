@@ -1,4 +1,4 @@
-// Tests of the start and the instrument overview (jobs 1 to 8): InstrumentsViewModel over facades from the
+// Tests of the start and the instrument overview: InstrumentsViewModel over facades from the
 // simulated service's factory and the Prism EventAggregator stand-in, as InstrumentModule.GetView builds it.
 // Not here, as they need WPF under Mono: MEF composition and Initialize/GetView of InstrumentModule (they name
 // UserControl), and Edit (SetupModel.InitializeDevice creates FilterContainerWizardViewModel, whose field is a Window).

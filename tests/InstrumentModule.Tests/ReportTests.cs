@@ -1,4 +1,4 @@
-// Tests of the instrument report (job 15): the report groups offered per instrument family, and the module's report
+// Tests of the instrument report: the report groups offered per instrument family, and the module's report
 // sections (Preface, GeneralReportModel, ErrorLogTable) over the data the simulated service returns for a
 // GetReportsProcedure. Under Mono, InstrumentReport cannot be loaded (its field _diag is a ReportPreview, a WPF
 // window), so its GetRenderObjects, preview and PDF/TXT export have no test here.
@@ -31,7 +31,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Tests
         #region Tests
 
         /// <summary>
-        /// Job 15 on a Multiskan FC: it offers no report groups, so InstrumentReport asks for no particular part and the
+        /// The report of a Multiskan FC: it offers no report groups, so InstrumentReport asks for no particular part and the
         /// instrument answers its whole report; the module's sections show its filters and its error log.
         /// </summary>
         [Fact]

@@ -1,4 +1,4 @@
-// Tests of the instrument setup's rules (jobs 10, 11, 14) that Mono reaches: SetupModel's per-product defaults, the
+// Tests of the instrument setup's rules that Mono reaches: SetupModel's per-product defaults, the
 // general values kept within those limits, the dispenser settings' validation and change detection, the calibration
 // and alignment wizard steps' checks. Opening the setup itself cannot run under Mono: SetupModel.InitializeDevice
 // creates FilterContainerWizardViewModel, whose DialogWindow field (a WPF window) keeps that class from loading.

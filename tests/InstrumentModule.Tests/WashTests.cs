@@ -1,4 +1,4 @@
-// Tests of job 9 (wash dispensers): InstrumentsViewModel.WashCommand opens a WashViewModel over the stand-in
+// Tests of washing the dispensers: InstrumentsViewModel.WashCommand opens a WashViewModel over the stand-in
 // instrument service, which washes, empties, aborts and fails as the simulated instruments allow.
 using System;
 using System.Collections.Generic;

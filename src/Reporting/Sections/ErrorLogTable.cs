@@ -16,8 +16,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         public ErrorLogTable(ReportSection innerSection)
         {
             var sectionHeaderTable = new RenderTable();
-            var tableIndex = 0;
-            tableIndex = SetSectionHeader1(innerSection.Header, ref sectionHeaderTable, tableIndex, false);
+            var tableIndex = SetSectionHeader1(innerSection.Header, ref sectionHeaderTable, 0, false);
             RenderObjects.Add(sectionHeaderTable);
             var errorLogTable = new RenderTable();
             errorLogTable.Cells[tableIndex, 0].Text =
@@ -31,7 +30,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
             for (var i = 0; i < 4; i++)
             {
                 errorLogTable.Cells[tableIndex, i].CellStyle.Padding.All = CellPadding;
-                errorLogTable.Cells[tableIndex, i].Style.Font = new System.Drawing.Font("Arial", 9, FontStyle.Bold);
+                errorLogTable.Cells[tableIndex, i].Style.Font = new System.Drawing.Font(FontFamily, FontSize, HeaderFontStyle);
                 errorLogTable.Cells[tableIndex, i].Style.Borders.Top = LineDef.Default;
                 errorLogTable.Cells[tableIndex, i].Style.Borders.Right = LineDef.Default;
                 errorLogTable.Cells[tableIndex, i].Style.Borders.Bottom = LineDef.Default;
@@ -51,13 +50,13 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         }
 
 
-        private void AddCell(int row, int column, ref RenderTable obj, string text)
+        private void AddCell(int row, int column, ref RenderTable table, string text)
         {
-            obj.Cells[row, column].CellStyle.Padding.All = CellPadding;
-            obj.Cells[row, column].Text = text;
-            obj.Cells[row, column].Style.Borders.Left = LineDef.Default;
-            obj.Cells[row, column].Style.Borders.Right = LineDef.Default;
-            obj.Cells[row, column].Style.Font = new System.Drawing.Font("Arial", 9);
+            table.Cells[row, column].CellStyle.Padding.All = CellPadding;
+            table.Cells[row, column].Text = text;
+            table.Cells[row, column].Style.Borders.Left = LineDef.Default;
+            table.Cells[row, column].Style.Borders.Right = LineDef.Default;
+            table.Cells[row, column].Style.Font = new System.Drawing.Font(FontFamily, FontSize);
         }
     }
 }

@@ -33,41 +33,41 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
                 if (section.TableDatas.Count > 0)
                 {
                     var table = new RenderTable();
-                    var tableHeaderList = new List<string>();
-                    foreach (var t in section.TableHeaders)
-                        tableHeaderList.Add(t);
+                    var cellTexts = new List<string>();
+                    foreach (var header in section.TableHeaders)
+                        cellTexts.Add(header);
 
                     if (section.Data.Count == 0) CreateHeaders(section, ref table, ref tableIndex, 3);
-                    tableIndex = CreateGeneralTableHeaders(section, ref table, tableHeaderList, tableIndex);
-                    var cathegory = 1;
-                    foreach (var o in section.TableDatas)
+                    tableIndex = CreateGeneralTableHeaders(section, ref table, cellTexts, tableIndex);
+                    var dataRowNumber = 1;
+                    foreach (var tableData in section.TableDatas)
                     {
-                        tableHeaderList.Clear();
+                        cellTexts.Clear();
                         tableIndex++;
-                        var overload = 0;
-                        if (!string.IsNullOrEmpty(o.Value.IdString))
-                            tableHeaderList.Add(o.Value.IdString);
+                        var column = 0;
+                        if (!string.IsNullOrEmpty(tableData.Value.IdString))
+                            cellTexts.Add(tableData.Value.IdString);
 
-                        foreach (var col in o.Value.Values)
+                        foreach (var cellText in tableData.Value.Values)
                         {
-                            tableHeaderList.Add(col);
-                            if ((cathegory == 1) && (section.TableHeaders.Count == 0))
+                            cellTexts.Add(cellText);
+                            if ((dataRowNumber == 1) && (section.TableHeaders.Count == 0))
                             {
-                                table.Cells[tableIndex, overload].Style.Borders.Top = LineDef.Default;
-                                table.Cells[tableIndex, overload].Style.Font =
-                                    new System.Drawing.Font("Arial", 9, FontStyle.Bold);
-                                overload++;
+                                table.Cells[tableIndex, column].Style.Borders.Top = LineDef.Default;
+                                table.Cells[tableIndex, column].Style.Font =
+                                    new System.Drawing.Font(FontFamily, FontSize, HeaderFontStyle);
+                                column++;
                             }
                         }
-                        CreateGeneralTableContents(section, ref table, tableHeaderList, tableIndex);
-                        cathegory++;
+                        CreateGeneralTableContents(section, ref table, cellTexts, tableIndex);
+                        dataRowNumber++;
                     }
                     RenderObjects.Add(table);
                 }
             }
         }
 
-        private void CreateHeaders(ReportSection reportSection, ref RenderTable obj, ref int i, int spanCols = 0)
+        private void CreateHeaders(ReportSection reportSection, ref RenderTable table, ref int i, int spanCols = 0)
         {
             string subHeader = reportSection.SubHeader;
             if (!string.IsNullOrEmpty(reportSection.Header))
@@ -75,53 +75,53 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
                 if (!string.IsNullOrEmpty(subHeader))
                 {
                     // SectionHeader contains underlining.
-                    i = SetSectionHeader1(reportSection.Header, ref obj, i, true, spanCols);
+                    i = SetSectionHeader1(reportSection.Header, ref table, i, true, spanCols);
                 }
                 else
                 {
                     // SectionHeader does not contain underlining.
-                    i = SetSectionHeader1(reportSection.Header, ref obj, i, false, spanCols);
+                    i = SetSectionHeader1(reportSection.Header, ref table, i, false, spanCols);
                 }
             }
             if (!string.IsNullOrEmpty(subHeader))
             {
-                i = SetSectionHeader2(subHeader, ref obj, i, spanCols);
+                i = SetSectionHeader2(subHeader, ref table, i, spanCols);
             }
         }
 
-        private void AddCell(int row, int column, ref RenderTable obj, string text)
+        private void AddCell(int row, int column, ref RenderTable table, string text)
         {
-            obj.Cells[row, column].Text = text;
-            obj.Cells[row, column].Style.Borders.Left = LineDef.Default;
-            obj.Cells[row, column].Style.Borders.Right = LineDef.Default;
-            obj.Cells[row, column].Style.Font = new System.Drawing.Font("Arial", 9);
+            table.Cells[row, column].Text = text;
+            table.Cells[row, column].Style.Borders.Left = LineDef.Default;
+            table.Cells[row, column].Style.Borders.Right = LineDef.Default;
+            table.Cells[row, column].Style.Font = new System.Drawing.Font(FontFamily, FontSize);
         }
 
-        private int CreateGeneralTableHeaders(ReportSection reportSection, ref RenderTable objTable,
-                                              List<string> strings, int i)
+        private int CreateGeneralTableHeaders(ReportSection reportSection, ref RenderTable table,
+                                              List<string> cellTexts, int i)
         {
-            objTable.Cells[i, 0].Style.Borders.Left = LineDef.Default;
-            for (int j = 0; j < strings.Count; j++)
+            table.Cells[i, 0].Style.Borders.Left = LineDef.Default;
+            for (int j = 0; j < cellTexts.Count; j++)
             {
-                objTable.Cells[i, j].Text = strings[j];
-                objTable.Cells[i, j].Style.Font = new Font("Arial", 9, FontStyle.Bold);
-                objTable.Cells[i, j].Style.Borders.Top = LineDef.Default;
-                objTable.Cells[i, j].Style.Borders.Right = LineDef.Default;
-                objTable.Cells[i, j].Style.Borders.Bottom = LineDef.Default;
+                table.Cells[i, j].Text = cellTexts[j];
+                table.Cells[i, j].Style.Font = new Font(FontFamily, FontSize, HeaderFontStyle);
+                table.Cells[i, j].Style.Borders.Top = LineDef.Default;
+                table.Cells[i, j].Style.Borders.Right = LineDef.Default;
+                table.Cells[i, j].Style.Borders.Bottom = LineDef.Default;
             }
             return i;
         }
 
-        private void CreateGeneralTableContents(ReportSection reportSection, ref RenderTable objTable,
-                                                List<string> strings, int i)
+        private void CreateGeneralTableContents(ReportSection reportSection, ref RenderTable table,
+                                                List<string> cellTexts, int i)
         {
-            for (int j = 0; j < strings.Count; j++)
+            for (int j = 0; j < cellTexts.Count; j++)
             {
-                objTable.Cells[i, j].Style.Borders.Left = LineDef.Default;
-                objTable.Cells[i, j].Text = strings[j];
-                objTable.Cells[i, j].Style.Borders.Bottom = LineDef.Default;
+                table.Cells[i, j].Style.Borders.Left = LineDef.Default;
+                table.Cells[i, j].Text = cellTexts[j];
+                table.Cells[i, j].Style.Borders.Bottom = LineDef.Default;
             }
-            objTable.Cells[i, strings.Count - 1].Style.Borders.Right = LineDef.Default;
+            table.Cells[i, cellTexts.Count - 1].Style.Borders.Right = LineDef.Default;
         }
     }
 }

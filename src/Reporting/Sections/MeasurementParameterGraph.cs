@@ -53,7 +53,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
                     AlignHorzEnum.Left));
 
             // Instantiate a flash chart and render the visual chart.
-            RenderTargetBitmap bmp = this.GenerateVisualChart(gd: graphData);
+            RenderTargetBitmap bmp = this.GenerateVisualChart(graphData: graphData);
             var bmpenc = new PngBitmapEncoder();
             bmpenc.Frames.Add(BitmapFrame.Create(bmp));
             MemoryStream ms = new MemoryStream();
@@ -90,7 +90,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
                             new System.Drawing.Font(
                                 Header1FontFamily,
                                 Header1FontSize,
-                                System.Drawing.FontStyle.Bold),
+                                Header1FontStyle),
                             AlignHorzEnum.Left));
                 }
 
@@ -102,12 +102,12 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
                         new System.Drawing.Font(
                             Header2FontFamily,
                             Header2FontSize,
-                            System.Drawing.FontStyle.Bold),
+                            Header2FontStyle),
                         AlignHorzEnum.Left));
 
 
                 // Instantiate a flash chart and render the visual chart.
-                RenderTargetBitmap bmp = this.GenerateVisualChart(gd: graph.Value);
+                RenderTargetBitmap bmp = this.GenerateVisualChart(graphData: graph.Value);
                 var bmpenc = new PngBitmapEncoder();
                 bmpenc.Frames.Add(BitmapFrame.Create(bmp));
                 MemoryStream ms = new MemoryStream();
@@ -123,13 +123,13 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         /// <summary>
         /// Generates visual chart.
         /// </summary>
-        /// <param name="gd">
-        /// The gd.
+        /// <param name="graphData">
+        /// The graph data.
         /// </param>
         /// <returns>
         /// A <see cref="RenderTargetBitmap"/> rendered flash chart.
         /// </returns>
-        private RenderTargetBitmap GenerateVisualChart(GraphData gd)
+        private RenderTargetBitmap GenerateVisualChart(GraphData graphData)
         {
             var seriesBrush = new SolidColorBrush(Colors.White);
             if (seriesBrush.CanFreeze)
@@ -155,8 +155,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
 
             var dxSeries = this.CreateDxSeries(
                 seriesBrushBlack,
-                gd.YValues,
-                gd.XValues.ToArray(),
+                graphData.YValues,
+                graphData.XValues.ToArray(),
                 1);
             if (dxSeries != null)
             {
@@ -166,22 +166,22 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
 
             AxisX2D xaxis = new AxisX2D { GridLinesVisible = true };
             AxisY2D yaxis = new AxisY2D();
-            if (gd.YLogaritmic && gd.YLogBase > 0)
+            if (graphData.YLogaritmic && graphData.YLogBase > 0)
             {
-                yaxis.Logarithmic = gd.YLogaritmic;
-                yaxis.LogarithmicBase = gd.YLogBase;
+                yaxis.Logarithmic = graphData.YLogaritmic;
+                yaxis.LogarithmicBase = graphData.YLogBase;
             }
 
-            if (gd.XLogaritmic && gd.XLogBase > 0)
+            if (graphData.XLogaritmic && graphData.XLogBase > 0)
             {
-                xaxis.Logarithmic = gd.XLogaritmic;
-                xaxis.LogarithmicBase = gd.XLogBase;
+                xaxis.Logarithmic = graphData.XLogaritmic;
+                xaxis.LogarithmicBase = graphData.XLogBase;
             }
 
             dia.AxisX = xaxis;
             dia.AxisY = yaxis;
-            dia.AxisY.Title = new AxisTitle { Content = gd.YAxisTitle };
-            dia.AxisX.Title = new AxisTitle { Content = gd.XAxisTitle };
+            dia.AxisY.Title = new AxisTitle { Content = graphData.YAxisTitle };
+            dia.AxisX.Title = new AxisTitle { Content = graphData.XAxisTitle };
 
             chartControl.Diagram = dia;
 
@@ -199,8 +199,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         /// <summary>
         /// Creates a dx series.
         /// </summary>
-        /// <param name="color">
-        /// The color.
+        /// <param name="brush">
+        /// The brush.
         /// </param>
         /// <param name="ydata">
         /// The ydata.
@@ -214,18 +214,18 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         /// <returns>
         /// A <see cref="Series"/> created dx series.
         /// </returns>
-        private Series CreateDxSeries(SolidColorBrush color, IEnumerable<double> ydata, double[] xdata, int seriesId)
+        private Series CreateDxSeries(SolidColorBrush brush, IEnumerable<double> ydata, double[] xdata, int seriesId)
         {
             LineSeries2D dxseries = new LineSeries2D();
             int i = 0;
-            var dArray = ydata as double[] ?? ydata.ToArray();
-            if (dArray.Count() != xdata.Count())
+            var yValues = ydata as double[] ?? ydata.ToArray();
+            if (yValues.Count() != xdata.Count())
             {
                 return null;
             }
 
-            IList<ChartDataModel> cd =
-                dArray.Select(
+            IList<ChartDataModel> chartData =
+                yValues.Select(
                     d => new ChartDataModel
                     {
                         XValue = xdata[i++],
@@ -234,8 +234,8 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
                     }).ToList();
 
 
-            dxseries.Brush = color;
-            dxseries.DataSource = cd;
+            dxseries.Brush = brush;
+            dxseries.DataSource = chartData;
             dxseries.ValueDataMember = "YValue";
             dxseries.ArgumentDataMember = "XValue";
 

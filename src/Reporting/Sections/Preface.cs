@@ -28,8 +28,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         public Preface(ReportSection section, string reportCreated, bool isDde)
         {
             var rtPreface = new RenderTable();
-            int i = 0;
-            i = this.SetSectionHeader1(section.Header, ref rtPreface, i, false);
+            int i = this.SetSectionHeader1(section.Header, ref rtPreface, 0, false);
             rtPreface.Cells[i, 0].Text = Resources.InstrumentModule.PrefaceReportCreated;
             rtPreface.Cells[i++, 1].Text = reportCreated;
             rtPreface.Cells[i, 0].Text = Resources.InstrumentModule.PrefacePCInfo;

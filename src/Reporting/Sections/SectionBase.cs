@@ -35,7 +35,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         /// <param name="headerText">
         /// The header text.
         /// </param>
-        /// <param name="obj">
+        /// <param name="table">
         /// The RenderTable.
         /// </param>
         /// <param name="headerPosition">
@@ -47,19 +47,19 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         /// <returns>
         /// The updated header position.
         /// </returns>
-        public int SetSectionHeader1(string headerText, ref RenderTable obj, int headerPosition, bool noTrailingSpace, int spanCols = 0)
+        public int SetSectionHeader1(string headerText, ref RenderTable table, int headerPosition, bool noTrailingSpace, int spanCols = 0)
         {
             // must add a empty row before the header.
-            obj.Cells[headerPosition++, 0].Text = @" ";
+            table.Cells[headerPosition++, 0].Text = @" ";
 
-            obj.Cells[headerPosition, 0].Text = headerText;
+            table.Cells[headerPosition, 0].Text = headerText;
 
             if (spanCols > 0)
             {
-                obj.Cells[headerPosition, 0].SpanCols = spanCols;
+                table.Cells[headerPosition, 0].SpanCols = spanCols;
             }
             // ReSharper disable once PossibleLossOfFraction
-            obj.Cells[headerPosition++, 0].Style.Font = new System.Drawing.Font(
+            table.Cells[headerPosition++, 0].Style.Font = new System.Drawing.Font(
                 Header1FontFamily,
                 Header1FontSize,
                 Header1FontStyle);
@@ -68,7 +68,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
             // But there's no need to do so to close table or start a new one.
             if (!noTrailingSpace)
             {
-                obj.Cells[headerPosition++, 0].Text = @" ";
+                table.Cells[headerPosition++, 0].Text = @" ";
             }
             return headerPosition ;
         }
@@ -79,7 +79,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         /// <param name="headerText">
         /// The header text.
         /// </param>
-        /// <param name="obj">
+        /// <param name="table">
         /// The RenderTable.
         /// </param>
         /// <param name="headerPosition">
@@ -88,26 +88,26 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
         /// <returns>
         /// The updated header position.
         /// </returns>
-        public int SetSectionHeader2(string headerText, ref RenderTable obj, int headerPosition, int spanCols = 0)
+        public int SetSectionHeader2(string headerText, ref RenderTable table, int headerPosition, int spanCols = 0)
         {
             // must add a empty row before the header.
-            obj.Cells[headerPosition++, 0].Text = @" ";
+            table.Cells[headerPosition++, 0].Text = @" ";
 
-            obj.Cells[headerPosition, 0].Text = headerText;
+            table.Cells[headerPosition, 0].Text = headerText;
 
             if (spanCols > 0)
             {
-                obj.Cells[headerPosition, 0].SpanCols = spanCols;
+                table.Cells[headerPosition, 0].SpanCols = spanCols;
             }
 
             // ReSharper disable once PossibleLossOfFraction
-            obj.Cells[headerPosition++, 0].Style.Font = new System.Drawing.Font(
+            table.Cells[headerPosition++, 0].Style.Font = new System.Drawing.Font(
                 Header2FontFamily,
                 Header2FontSize,
                 Header2FontStyle);
 
             // must add a empty row after the header.
-            obj.Cells[headerPosition++, 0].Text = @" ";
+            table.Cells[headerPosition++, 0].Text = @" ";
             return headerPosition;
         }
 
@@ -123,7 +123,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
             this.RenderObjects.Add(
                 new RenderText(
                     header,
-                    new System.Drawing.Font(Header1FontFamily, Header1FontSize, System.Drawing.FontStyle.Bold),
+                    new System.Drawing.Font(Header1FontFamily, Header1FontSize, Header1FontStyle),
                     AlignHorzEnum.Left));
         }
 
@@ -133,7 +133,7 @@ namespace Brimerel.MIP.UI.InstrumentModule.Reporting.Sections
             this.RenderObjects.Add(
                 new RenderText(
                     header,
-                    new System.Drawing.Font(Header2FontFamily, Header2FontSize, System.Drawing.FontStyle.Bold),
+                    new System.Drawing.Font(Header2FontFamily, Header2FontSize, Header2FontStyle),
                     AlignHorzEnum.Left));
         }
     }
